@@ -1,0 +1,429 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Timers;
+using WpfEditor;
+
+namespace BelraFen
+{
+    /// <summary>
+    /// Polls the document open in the editor and turns each detected edit into a numbered
+    /// DocChangeInfo. Versions count from 1, so version N is expected at index N-1 of changesNew.
+    /// </summary>
+    public class DocumentParser
+    {
+        public IDocumentParserDelegate askFor;
+
+        private string presentedDocumentName = "";
+
+        private string lastCheckedDocumentName = "";
+
+        private string presentedDocumentText = "";
+
+        private string lastCheckedDocumentText = "";
+
+        private int stillTextCounter;
+
+        private List<DocumentParagraph> paragraphs = new List<DocumentParagraph>();
+
+        private List<DocFormatInfo> formats = new List<DocFormatInfo>();
+
+        private List<DocChangeInfo> changesNew = new List<DocChangeInfo>();
+
+        private System.Timers.Timer changeCheckTimer;
+
+        private bool isRunning;
+
+        private int lastChangedParagraph;
+
+        /// <summary>
+        /// Static, so only one check runs at a time across all parsers. A tick that finds it set is
+        /// skipped, not queued.
+        /// </summary>
+        private static bool parserInprogress;
+
+        public DocumentParser()
+        {
+            this.changeCheckTimer = new System.Timers.Timer();
+            this.changeCheckTimer.Elapsed += new ElapsedEventHandler(this.OnChangeCheckEvent);
+            // Checks every 700 ms. System.Timers.Timer raises Elapsed on a pool thread, which is
+            // why the shared list and the editor text are read under locks.
+            this.changeCheckTimer.Interval = 700.0;
+            this.changeCheckTimer.AutoReset = true;
+        }
+
+        ~DocumentParser()
+        {
+            this.Stop();
+        }
+
+        private void OnChangeCheckEvent(object source, EventArgs e)
+        {
+            // A tick already queued can still arrive after Stop.
+            if (!this.isRunning)
+            {
+                return;
+            }
+            if (DocumentParser.parserInprogress)
+            {
+                return;
+            }
+            DocumentParser.parserInprogress = true;
+            try
+            {
+                // lastCheckedDocumentName starts empty and getDocumentName never returns an empty
+                // string. So the first successful tick always records a name entry, and
+                // FindChangesInText depends on that when it reads changesNew.Last().
+                string documentName = this.getDocumentName(this.askFor.documentToParse(this));
+                if (documentName != null && !this.lastCheckedDocumentName.Equals(documentName))
+                {
+                    this.presentedDocumentName = this.getDocumentName(this.askFor.documentToParse(this));
+                    this.lastCheckedDocumentName = documentName;
+                    lock (this.changesNew)
+                    {
+                        this.changesNew.Add(new DocChangeInfo(this.changesNew.Count + 1, this.presentedDocumentName));
+                    }
+                    this.askFor.OnDocumentNameChangedEvent(this);
+                    Console.WriteLine("doc name change");
+                }
+            }
+            catch
+            {
+                // Any failure reading the document is taken to mean it has gone. The guard must be
+                // cleared here too: it is static, and left set it would block every other parser.
+                SimpleLogger.LogMessage(string.Format("{0} has been closed without noticing us.", this.presentedDocumentName));
+                this.Stop();
+                DocumentParser.parserInprogress = false;
+                return;
+            }
+            try
+            {
+                string text = null;
+                lock (DocumentForm._syncLock)
+                {
+                    text = this.askFor.documentToParse(this).lastText.text;
+                }
+                // The length check is a cheap shortcut before the full comparison.
+                if (this.lastCheckedDocumentText.Length != text.Length || !this.lastCheckedDocumentText.Equals(text))
+                {
+                    this.stillTextCounter = 0;
+                    this.FindChangesInText(this.askFor.documentToParse(this));
+                    this.lastCheckedDocumentText = text;
+                    this.askFor.OnDocumentContentChangedEvent(this);
+                }
+                else
+                {
+                    this.stillTextCounter++;
+                    // When the text is unchanged, this rescans anyway once per Count/12 + 1 quiet
+                    // ticks, so format-only edits are still caught. With 120 paragraphs that is
+                    // every 11 ticks, about 7.7 s. Below 12 paragraphs it is every quiet tick.
+                    // Plain-text mode skips this.
+                    if (!this.askFor.plaintextOnly(this) && this.stillTextCounter > this.paragraphs.Count / 12)
+                    {
+                        this.stillTextCounter = 0;
+                        Console.WriteLine("full scan");
+                        this.FindChangesInText(this.askFor.documentToParse(this));
+                        this.lastCheckedDocumentText = text;
+                        this.askFor.OnDocumentContentChangedEvent(this);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                SimpleLogger.LogMessage(ex.ToString());
+            }
+            DocumentParser.parserInprogress = false;
+        }
+
+        public bool Start()
+        {
+            if (!this.isRunning)
+            {
+                this.changeCheckTimer.Start();
+                this.isRunning = true;
+                Console.WriteLine("changeTimer ON");
+            }
+            return this.isRunning;
+        }
+
+        public void Stop()
+        {
+            if (this.isRunning)
+            {
+                this.isRunning = false;
+                this.changeCheckTimer.Stop();
+                Console.WriteLine("changeTimer OFF");
+            }
+        }
+
+        public bool enabled()
+        {
+            return this.isRunning;
+        }
+
+        /// <summary>
+        /// Strips a case-sensitive .rtf, .txt or .docx extension, so "report.docx" gives "report".
+        /// An empty result falls back to "Text reporting".
+        /// </summary>
+        private string getDocumentName(DocumentForm doc)
+        {
+            string text = Path.GetFileName(doc.currentFile);
+            if (text.EndsWith(".rtf") || text.EndsWith(".txt"))
+            {
+                text = text.Substring(0, text.Length - 4);
+            }
+            else if (text.EndsWith(".docx"))
+            {
+                text = text.Substring(0, text.Length - 5);
+            }
+            return (text.Length > 0) ? text : "Text reporting";
+        }
+
+        /// <summary>
+        /// Diffs the stored paragraphs against the editor's current ones and appends insert, remove
+        /// and format steps. Requires changesNew to hold at least one entry.
+        /// </summary>
+        private void FindChangesInText(DocumentForm doc)
+        {
+            List<string> list = new List<string>();
+            List<int> list2 = new List<int>();
+            // Copies under the editor lock so the diff sees one consistent snapshot of the
+            // paragraphs and their start offsets.
+            lock (DocumentForm._syncLock)
+            {
+                list = new List<string>(doc.lastText.paragraphs);
+                list2 = new List<int>(doc.lastText.parStarts);
+            }
+            string currentFile = "";
+            if (changesNew.Last<DocChangeInfo>() != null)
+            {
+                currentFile = changesNew.Last<DocChangeInfo>().title;
+            }
+            DocChangeInfo docChangeInfo = new DocChangeInfo(this.changesNew.Count + 1, currentFile);
+            int num = 0;
+            string[] array = new string[list.Count];
+            int[] array2 = new int[this.paragraphs.Count];
+            int[] array3 = new int[list.Count];
+            num = 0;
+            // Paragraphs are matched by hash. getPlainTextHash must return the same value as
+            // string.GetHashCode for the same text, or every paragraph reads as changed.
+            foreach (DocumentParagraph current in this.paragraphs)
+            {
+                array2[num] = current.getPlainTextHash();
+                num++;
+            }
+            num = 0;
+            foreach (string current2 in list)
+            {
+                array3[num] = current2.GetHashCode();
+                num++;
+            }
+            num = 0;
+            foreach (string current3 in list)
+            {
+                array[num] = current3;
+                num++;
+            }
+            Diff.Diff.Item[] array4 = Diff.Diff.DiffInt(array2, array3);
+            Diff.Diff.Item[] array5 = array4;
+            int num2 = 0;
+            int num3;
+            int num4;
+            while (num2 < array5.Length)
+            {
+                Diff.Diff.Item item = array5[num2];
+                num3 = 0;
+                // In each block, the first min(insertedB, deletedA) paragraphs are treated as
+                // edited in place and diffed by character. The rest are whole removals or inserts.
+                // With 3 deleted and 1 inserted, 1 is edited and 2 are removed.
+                if (item.insertedB <= item.deletedA)
+                {
+                    num3 = item.insertedB;
+                }
+                else
+                {
+                    num3 = item.deletedA;
+                }
+                if (num3 > 0)
+                {
+                    for (int i = 0; i < num3; i++)
+                    {
+                        int[] array6 = DocumentParagraph.DiffCharCodes(this.paragraphs[item.StartA + i].getPlainText(), false);
+                        this.paragraphs[item.StartA + i].setupWithText(array[item.StartA + i]);
+                        int[] array7 = DocumentParagraph.DiffCharCodes(this.paragraphs[item.StartA + i].getPlainText(), false);
+                        Diff.Diff.Item[] array8 = Diff.Diff.DiffInt(array6, array7);
+                        StringChange[] array9 = new StringChange[array8.Length];
+                        int num5 = 0;
+                        // Walks the character changes from last to first, so applying the steps in
+                        // order leaves the offsets of earlier steps valid.
+                        for (int j = array8.Count<Diff.Diff.Item>() - 1; j >= 0; j--)
+                        {
+                            Diff.Diff.Item item2 = array8[j];
+                            array9[num5] = new StringChange();
+                            array9[num5].position = item2.StartA;
+                            num5++;
+                            string text = this.paragraphs[item.StartA + i].getPlainText().Substring(item2.StartB, item2.insertedB);
+                            if (item2.deletedA > 0)
+                            {
+                                DocTextUpdate docTextUpdate = new DocTextUpdate();
+                                docTextUpdate.start = list2[item.StartA] + item2.StartA;
+                                docTextUpdate.type = "remove";
+                                // end is inclusive: removing 3 characters at offset 10 gives end
+                                // 12.
+                                docTextUpdate.end = docTextUpdate.start + item2.deletedA - 1;
+                                docChangeInfo.updates.Add(docTextUpdate);
+                            }
+                            if (!string.IsNullOrEmpty(text))
+                            {
+                                DocTextUpdate docTextUpdate2 = new DocTextUpdate();
+                                docTextUpdate2.start = list2[item.StartA] + item2.StartA;
+                                docTextUpdate2.text = text;
+                                docTextUpdate2.type = "insert";
+                                docTextUpdate2.end = docTextUpdate2.start + item2.insertedB - 1;
+                                docChangeInfo.updates.Add(docTextUpdate2);
+                            }
+                        }
+                    }
+                    this.lastChangedParagraph = item.StartA;
+                }
+                if (item.deletedA - num3 > 0)
+                {
+                    // Character offset where the first removed paragraph starts, found by summing
+                    // the lengths of every paragraph kept before it.
+                    int num6 = 0;
+                    for (int k = 0; k < item.StartA + num3; k++)
+                    {
+                        num6 += this.paragraphs[k].Length;
+                    }
+                    num4 = item.StartA + num3;
+                    for (int l = item.StartA + item.deletedA - 1; l >= num4; l--)
+                    {
+                        DocTextUpdate docTextUpdate3 = new DocTextUpdate();
+                        docTextUpdate3.text = "";
+                        docTextUpdate3.type = "remove";
+                        docTextUpdate3.start = num6;
+                        docTextUpdate3.end = docTextUpdate3.start + this.paragraphs[l].Length - 1;
+                        docChangeInfo.updates.Add(docTextUpdate3);
+                    }
+                }
+                // Must follow the loop above, which reads the lengths of the paragraphs being
+                // removed.
+                this.paragraphs.RemoveRange(item.StartA + num3, item.deletedA - num3);
+                if (item.insertedB - num3 > 0)
+                {
+                    for (int m = 0; m < item.insertedB - num3; m++)
+                    {
+                        this.paragraphs.Insert(item.StartA + num3 + m, new DocumentParagraph(array[item.StartA + num3 + m]));
+                        DocTextUpdate docTextUpdate4 = new DocTextUpdate();
+                        docTextUpdate4.text = this.paragraphs[item.StartA + num3 + m].getPlainText();
+                        docTextUpdate4.type = "insert";
+                        docTextUpdate4.start = list2[item.StartA + num3 + m];
+                        docTextUpdate4.end = docTextUpdate4.start + docTextUpdate4.text.Length;
+                        docChangeInfo.updates.Add(docTextUpdate4);
+                    }
+                }
+                if (doc.lastText.updateFormat && doc.lastText.docFormats != null)
+                {
+                    foreach (DocFormatInfo current4 in doc.lastText.docFormats)
+                    {
+                        DocTextUpdate docTextUpdate5 = new DocTextUpdate();
+                        docTextUpdate5.text = "";
+                        docTextUpdate5.type = "format";
+                        docTextUpdate5.inline_formats = current4.formats;
+                        docTextUpdate5.start = current4.start;
+                        docTextUpdate5.end = current4.end;
+                        docChangeInfo.updates.Add(docTextUpdate5);
+                    }
+                    // Cleared so the same format runs are sent only once.
+                    doc.lastText.updateFormat = false;
+                }
+                lock (this.changesNew)
+                {
+                    this.changesNew.Add(docChangeInfo);
+                }
+                num2++;
+            }
+        }
+
+        internal string getName()
+        {
+            return this.presentedDocumentName;
+        }
+
+        /// <summary>
+        /// With -1, returns the whole current text under the latest version number. Otherwise
+        /// returns the change with that 1-based id, or "{}" if it has not been recorded yet.
+        /// </summary>
+        internal string getJsonForRevNew(List<DocFormatInfo> docFormatInfos, int lastChangeId = -1)
+        {
+            if (lastChangeId == -1)
+            {
+                DocFullInfo value = new DocFullInfo(this.changesNew.Count, this.presentedDocumentName);
+                value.text = this.lastCheckedDocumentText;
+                return Newtonsoft.Json.JsonConvert.SerializeObject(value);
+            }
+            int num = lastChangeId - 1;
+            lock (this.changesNew)
+            {
+                if (this.changesNew.Count > 0 && this.changesNew[this.changesNew.Count - 1].version > num)
+                {
+                    return Newtonsoft.Json.JsonConvert.SerializeObject(this.changesNew[num]);
+                }
+            }
+            return "{}";
+        }
+
+        /// <summary>
+        /// ID counts from 1. Returns null when that change does not exist yet, and sets IsLast when
+        /// it is the newest one.
+        /// </summary>
+        internal DocChangeInfo GetDataForTelrafenOnline(int ID, ref bool IsLast)
+        {
+            IsLast = false;
+            int num = ID - 1;
+            lock (this.changesNew)
+            {
+                if (this.changesNew.Count > 0)
+                {
+                    if (this.changesNew[this.changesNew.Count - 1].version >= ID)
+                    {
+                        if (num >= this.changesNew.Count - 1)
+                        {
+                            IsLast = true;
+                        }
+                        return this.changesNew[num];
+                    }
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// id is the number of changes so far, so a client holding this text fetches from id + 1
+        /// onward.
+        /// </summary>
+        public CURRENT_DOC GetCurDoc()
+        {
+            CURRENT_DOC result = new CURRENT_DOC();
+            result.id = this.changesNew.Count;
+            result.text = this.lastCheckedDocumentText;
+            return result;
+        }
+
+        public int GetCurrentChangeID()
+        {
+            return this.changesNew.Count;
+        }
+    }
+
+    public class StringChange
+    {
+        public int position;
+
+        public int deleted;
+
+        public string inserted;
+    }
+}

@@ -1,0 +1,11 @@
+using JSUtilities;
+
+namespace BelraFen
+{
+    class SimpleLogger
+    {
+        public static void LogMessage(string textMessage)
+        {
+        }
+    }
+}
