@@ -1,6 +1,3 @@
-using Itenso.Rtf;
-using Itenso.Rtf.Interpreter;
-using Itenso.Rtf.Parser;
 using Shortcuts;
 using System;
 using System.Collections.Generic;

@@ -1,9 +1,5 @@
-using com.prilera.documentation;
-using ExtendedRichTextBoxControl;
 using BelraFen.Components;
 using BelraFen.Properties;
-using BelraFen.RTFParsers;
-using rtaNetworking.Streaming;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -6,9 +6,6 @@ using System.Net.Http;
 using System.Linq;
 using Newtonsoft.Json;
 using System.IO.Ports;
-using Itenso.Rtf.Parser;
-using Itenso.Rtf.Interpreter;
-using Itenso.TypographicFonts;
 using System.Security.Cryptography;
 
 using WpfEditor;
@@ -19,8 +16,6 @@ using System.Windows.Shapes;
 using System.Windows.Media;
 using Path = System.IO.Path;
 using System.Windows;
-using Voo.ManagedInterop;
-using BelraFen.output;
 
 namespace BelraFen {
 	public partial class DocumentForm : Form, IDocumentParserDelegate, IWebServerDelegate, IBonjourAnnouncerDelegate
@@ -194,15 +189,6 @@ namespace BelraFen {
 				return;
 			}
 			statusBarServerState.ForeColor = statusBarServerState.ForeColor == System.Drawing.Color.Red ? System.Drawing.SystemColors.WindowText : System.Drawing.Color.Red;
-		}
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && (components != null))
-			{
-				components.Dispose();
-			}
-			base.Dispose(disposing);
 		}
 	}
 }

@@ -7,21 +7,10 @@ using System.Web;
 
 using System.Net.Http;
 
-using Itenso.Rtf;
-using Itenso.Rtf.Converter.Text;
-using Itenso.Rtf.Converter.Html;
-using Itenso.Rtf.Interpreter;
 
-using Core.CollectionExtensions;
-using Core.GenericValuesExtensions;
-using Core.Rtf;
 
 using Newtonsoft.Json;
 
-using Telrafen.Bonjour;
-using Telrafen.Http;
-using Telrafen.Server;
-using Telrafen.Server.Ips;
 
 namespace BelraFen
 {

@@ -3,13 +3,6 @@ using System.IO;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Collections.Generic;
-using Itenso.Rtf;
-using Itenso.Rtf.Parser;
-using Itenso.Rtf.Interpreter;
-using Itenso.Rtf.Converter.Html;
-using Itenso.Rtf.Converter.Image;
-using Itenso.Rtf.Converter.Text;
-using Itenso.Rtf.Support;
 using System.Threading;
 using System.Media;
 using Shortcuts;
@@ -17,13 +10,9 @@ using System.Net;
 using System.Net.NetworkInformation;
 using System.Windows.Interop;
 using System.Runtime.InteropServices;
-using BelraFen.Http;
-using BelraFen.HTML;
 using BelraFen.SRT;
-using BelraFen.Controls;
 using JSUtilities;
 using WpfEditor;
-using WpfEditor.FormatingToobars;
 using BelraFen.Components;
 
 namespace BelraFen

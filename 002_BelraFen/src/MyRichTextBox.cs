@@ -3,7 +3,6 @@ using System;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using BelraFen.Langs;
 using RTF;
 using TextObjectModel;
 

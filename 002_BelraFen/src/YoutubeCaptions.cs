@@ -9,10 +9,6 @@ using System.Collections.Specialized;
 using System.Web;
 using Newtonsoft.Json.Linq;
 using System.Net.Http.Headers;
-using Itenso.Rtf.Parser;
-using Itenso.Rtf.Interpreter;
-using Itenso.Rtf;
-using Itenso.Rtf.Support;
 
 namespace BelraFen
 {

@@ -5,8 +5,6 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Newtonsoft.Json;
-using BelraFen.Captions;
-using BelraFen.ConditionalFormatting;
 using BelraFen.Properties;
 
 namespace BelraFen
