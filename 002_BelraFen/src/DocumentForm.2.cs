@@ -220,6 +220,8 @@ namespace BelraFen
 		private void NewDocument()
 		{
 			
+			if (isRunning)
+			{
 			// Read the change ID before sharing is restarted, so the online ID shift can carry on
 			// past the old document's changes.
 			int lastChangeID = parser.GetCurrentChangeID();
@@ -234,6 +236,7 @@ namespace BelraFen
 				// Shifts the online change IDs by the old document's count less one, so IDs sent
 				// after New keep going up for connected viewers.
 				telrafenOnline.IDShift += lastChangeID - 1;
+			}
 			
 			Console.WriteLine("Clear");
 			// Clearing comes before resetting modified and the default format, so the empty

@@ -100,7 +100,8 @@ namespace BelraFen
 
                 // Runs after any restart, so the version is taken from the parser that is current
                 // at this point.
-                telrafenOnline.textSend.version = parser.GetCurrentChangeID();
+                if (parser != null)
+                    telrafenOnline.textSend.version = parser.GetCurrentChangeID();
             }
             catch (Exception e)
             {

@@ -288,14 +288,14 @@ namespace BelraFen
             {
                 // Shift directs the zoom to the output (presentation) font. Without Shift, it
                 // applies to the editor font.
-                if (e.KeyCode == Keys.Add || e.KeyData == Keys.Oemplus)
+                if (e.KeyCode == Keys.Add || e.KeyCode == Keys.Oemplus)
                 {
                     if (e.Shift)
                         mnuOutputIncreaseFontSize.PerformClick();
                     else
                         mnuIncreaseFontSize.PerformClick();
                 }
-                else if (e.KeyCode == Keys.Subtract || e.KeyData == Keys.OemMinus)
+                else if (e.KeyCode == Keys.Subtract || e.KeyCode == Keys.OemMinus)
                 {
                     if (e.Shift)
                         mnuOutputDecreaseFontSize.PerformClick();
@@ -800,7 +800,7 @@ namespace BelraFen
                 //disable autosave while connected to prevent opened doc to be overrited
                 if (autoTimer.Enabled) autoTimer.Enabled = false;                
                 // The online service receives the current parsed document before the dialog opens.
-                telrafenOnline.currentDoc = parser.GetCurDoc();
+                telrafenOnline.currentDoc = parser?.GetCurDoc();
                 if (telrafenOnlineLogForm == null)
                 {
                     telrafenOnlineLogForm = new TelrafenOnlineLog();
@@ -908,7 +908,7 @@ namespace BelraFen
         {
             // Sending waits while either a forward or a back request is in progress, and also when
             // no update is flagged.
-            if (telrafenOnline != null && telrafenOnline.connected && telrafenOnline.updateAvailable && !telrafenOnline.requestInProgress && !telrafenOnline.backRequestInProgress)
+            if (parser != null && telrafenOnline != null && telrafenOnline.connected && telrafenOnline.updateAvailable && !telrafenOnline.requestInProgress && !telrafenOnline.backRequestInProgress)
             {
                 bool refresh = false;
                 // The next version number is requested. The parser may set refresh, and it returns
@@ -1014,11 +1014,11 @@ namespace BelraFen
                     {
                         // The local change ID is recorded before the text is replaced with the
                         // server's lines.
-                        telrafenOnline.skipChange = parser.GetCurrentChangeID();
+                        telrafenOnline.skipChange = parser?.GetCurrentChangeID() ?? 0;
                         wpfrtb.SetPlainText(e.Document.Split('\n'));
 
                         //calculate shift since begining of script to this point
-                        telrafenOnline.IDShift = e.LastChange - parser.GetCurrentChangeID();
+                        telrafenOnline.IDShift = e.LastChange - (parser?.GetCurrentChangeID() ?? 0);
                         telrafenOnlineLogForm.Add("Shift: "+ telrafenOnline.IDShift.ToString() + Environment.NewLine);
                     }
                     else
@@ -1026,7 +1026,7 @@ namespace BelraFen
                         //User selected NO - reset server text
                         telrafenOnline.resetDocOnServer = true;
                         //calculate shift since begining of script to this point
-                        telrafenOnline.IDShift = e.LastChange - parser.GetCurrentChangeID();
+                        telrafenOnline.IDShift = e.LastChange - (parser?.GetCurrentChangeID() ?? 0);
                     }
                 }//if                
             }));

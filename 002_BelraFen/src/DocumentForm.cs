@@ -183,7 +183,7 @@ namespace BelraFen
 		public List<Message> messages = new List<Message>();
 		#endregion
 		#region rtb doc
-		public WpfTextInfo lastText = new WpfTextInfo();
+		public WpfTextInfo lastText = new WpfTextInfo() { text = "", parStarts = new List<int>() };
 		#endregion
 		#region subtitle
 		public FormatProfilesForm formatProfilesForm;
