@@ -622,7 +622,7 @@ namespace BelraFen
 			try
 			{
 				Components.ColorDialogWithTitle colorDialogWithTitle = new Components.ColorDialogWithTitle();
-				colorDialogWithTitle.Color = presentationScreen.ForeColor;
+				colorDialogWithTitle.Color = presentationScreen.textColor;
 				colorDialogWithTitle.Title = GlobalStrings.Dialog_TextColor_Title;
 				if (colorDialogWithTitle.ShowDialog() == DialogResult.OK)
 				{
@@ -882,7 +882,7 @@ namespace BelraFen
 
 		private void tmrSubtitle_Tick(object sender, EventArgs e)
 		{
-			SRTData.DataClass current = this.subtitlesEnum.Current;
+			SRT.SubtitleItem current = this.subtitlesEnum.Current;
 		}
 
 		private void tbrSrtScriptStart_Click(object sender, EventArgs e)

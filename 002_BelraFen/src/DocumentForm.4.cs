@@ -226,7 +226,7 @@ namespace BelraFen
         {
             // The settings are written first because the scripted player reads font, weight and
             // size from them when it refreshes.
-            Program.settings.FontFamily = wpfrtb.FontFamily.ToString();
+            Program.settings.FontFamily = wpfrtb.GetFontFamily();
             Program.settings.FontBold = mnuBold.Checked;
             Program.settings.FontSize = wpfrtb.currentFontSize;
             scriptedPlayerForm.ColorsFont();
