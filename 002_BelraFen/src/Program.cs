@@ -202,6 +202,7 @@ namespace BelraFen
                     if (!SettingsBoolItem("Main", "MainToolbar", true, ref settings.MainToolbar)) NeedToSave = true;
                     if (!SettingsStringItem("Main", "Language", "", ref settings.CurrentLang)) NeedToSave = true;
                     if (!SettingsStringItem("Main", "LastCheckedVersion", "", ref settings.LastCheckedVersion)) NeedToSave = true;
+                    if (!SettingsStringItem("Main", "UpdateURL", "https://www.vendor-downloads.example/software/telrafen/download/application/windows/writer/", ref settings.UpdateURL)) NeedToSave = true;
                     // A date that cannot be parsed only loses this one value. LastCheckedDate
                     // keeps its previous value and loading goes on.
                     try
@@ -336,11 +337,12 @@ namespace BelraFen
                         // ignored on the next load.
                         SettingsSetItem("Main", "Language", settings.CurrentLang);
                         SettingsSetItem("Main", "LastCheckedVersion", settings.LastCheckedVersion);
+                        SettingsSetItem("Main", "UpdateURL", settings.UpdateURL);
                         try
                         {
-                            // DateTime.ToString uses the current culture. The load side parses
-                            // with DateTime.Parse in the current culture as well.
-                            SettingsSetItem("Main", "LastCheckedDate", settings.LastCheckedDate.ToString());
+                            // Written and parsed in the invariant culture, so a UI language
+                            // switch does not make the saved date unreadable.
+                            SettingsSetItem("Main", "LastCheckedDate", settings.LastCheckedDate.ToString(CultureInfo.InvariantCulture));
                         }
                         catch { }
                         SettingsSetItem("Main", "FontBold", settings.FontBold.ToString());
@@ -479,7 +481,7 @@ namespace BelraFen
         public static void ReadShortCuts(string path)
         {
             // The shortcut file sits next to the settings file, in the directory part of path.
-            string scFile = Path.GetDirectoryName(path) + "\\" + SHORTCUTSFILE;
+            string scFile = Path.Combine(Path.GetDirectoryName(path), SHORTCUTSFILE);
             string xml = "";
             if (File.Exists(scFile))
                 xml = File.ReadAllText(scFile);
@@ -491,14 +493,14 @@ namespace BelraFen
         public static void SaveShortCuts(string path)
         {
             string newXML = SerializeObject(settings.ShortcutTree);
-            string scFile = Path.GetDirectoryName(path) + "\\" + SHORTCUTSFILE;
+            string scFile = Path.Combine(Path.GetDirectoryName(path), SHORTCUTSFILE);
             string xml = "";
             if (File.Exists(scFile))
                 xml = File.ReadAllText(scFile);
             // The file is rewritten only when the new XML differs from what is on disk.
             if (xml != newXML)
             {
-                File.WriteAllText(Path.GetDirectoryName(path) + "\\" + SHORTCUTSFILE, newXML);
+                File.WriteAllText(Path.Combine(Path.GetDirectoryName(path), SHORTCUTSFILE), newXML);
             }
         }
 
@@ -565,8 +567,8 @@ namespace BelraFen
             string item = "";
             bool ret = true;
             item = inidata[setGroup][setItem];
-            if (item == null || item == "") { inidata[setGroup][setItem] = init.ToString(); ret = false; }
-            variable = DateTime.Parse(inidata[setGroup][setItem]);
+            if (item == null || item == "") { inidata[setGroup][setItem] = init.ToString(CultureInfo.InvariantCulture); ret = false; }
+            variable = DateTime.Parse(inidata[setGroup][setItem], CultureInfo.InvariantCulture);
             return ret;
         }
         private static bool SettingsColorItem(string setGroup, string setItem, Color init, ref Color variable)
