@@ -841,8 +841,17 @@ namespace BelraFen
 
         public void setRtbdocFormat(FormatProfil format)
         {
-            // Refreshing the user interface
-            updateUI();
+            // The profile goes into the settings the editor format is kept in, then is applied
+            // (and the user interface refreshed) as the default format; alignment stays as it is.
+            Program.settings.BackgroundColor = format.backgroundColor;
+            Program.settings.FontColor = format.textColor;
+            Program.settings.FontFamily = format.font.Name;
+            Program.settings.FontSize = format.font.SizeInPoints;
+            Program.settings.FontBold = format.font.Bold;
+            Program.settings.LineSpacing = format.linespacing;
+            Program.settings.Align = wpfrtb.GetAlign();
+            setRtbDefaultFormat();
+            UpdateScriptPlayerUI();
         }
 
         private void setRtbBackColor(System.Drawing.Color color) { wpfrtb.SetBackColor(color); }

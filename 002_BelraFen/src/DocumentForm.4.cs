@@ -71,7 +71,7 @@ namespace BelraFen
         /// </summary>
         public void setRtbPresentationFormat(FormatProfil format)
         {
-            presentationScreen.rtbPresentation.setFormat(format);
+            presentationScreen.setRtbFormat(format);
             updateUIOutput();
         }
 

@@ -37,15 +37,15 @@ namespace BelraFen {
 		public string fontHtml {
 			get {
 				// The Font converter gives a text form like "Arial, 12pt" that round-trips through
-				// ConvertFromString.
+				// ConvertFromInvariantString, whatever the UI culture at save and load.
 				TypeConverter converter = TypeDescriptor.GetConverter(typeof(Font));
-				return converter.ConvertToString(this.font);
+				return converter.ConvertToInvariantString(this.font);
 			}
 			set {
 				TypeConverter converter = TypeDescriptor.GetConverter(typeof(Font));
 				// The "as" cast leaves font null if conversion yields no Font, and
-				// ConvertFromString throws on unparsable text.
-				font = converter.ConvertFromString(value) as Font;
+				// ConvertFromInvariantString throws on unparsable text.
+				font = converter.ConvertFromInvariantString(value) as Font;
 			}
 		}
 

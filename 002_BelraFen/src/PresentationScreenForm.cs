@@ -152,6 +152,10 @@ namespace BelraFen
 
         public void setRtbFormat(FormatProfil format)
         {
+            setBackgroundColor(format.backgroundColor);
+            setTextColor(format.textColor);
+            setFont(format.font);
+            setLineSpacing(format.linespacing);
         }
 
         public void modifyFontsize(int increment)
