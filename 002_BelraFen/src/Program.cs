@@ -528,7 +528,7 @@ namespace BelraFen
             // Only "true" and "false" are accepted, in any case. Any other text, such as "yes", is
             // replaced by the default, and the method returns false.
             variable = inidata[setGroup][setItem].ToLower() == "true";
-            if (!variable && inidata[setGroup][setItem].ToLower() != "false") { inidata[setGroup][setItem] = init.ToString(); ret = false; }
+            if (!variable && inidata[setGroup][setItem].ToLower() != "false") { inidata[setGroup][setItem] = init.ToString(); variable = init; ret = false; }
             return ret;
         }
         private static bool SettingsStringItem(string setGroup, string setItem, string init, ref string variable)
