@@ -948,7 +948,7 @@ namespace BelraFen
 
             // Every branch marks Zoom as disconnected. Only the message text differs by status
             // code.
-            switch (e.response.StatusCode)
+            switch (e.response?.StatusCode)
             {
                 case HttpStatusCode.BadRequest:
                     zoomCaptions.connected = false;
@@ -962,7 +962,7 @@ namespace BelraFen
 
                 default:
                     zoomCaptions.connected = false;
-                    msg = GlobalStrings.Zoom_Error + " " + e.response.StatusCode.ToString();
+                    msg = GlobalStrings.Zoom_Error + " " + e.response?.StatusCode.ToString();
                     break;
 
             }//switch

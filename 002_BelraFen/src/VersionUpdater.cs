@@ -16,7 +16,7 @@ namespace BelraFen
 
         public event EventHandler updateNotAvailableCallback;
 
-        private static string newVersionUrl = "https://www.vendor-downloads.example/software/telrafen/download/application/windows/writer/";
+        private static string newVersionUrl { get { return Program.settings.UpdateURL; } }
 
         private static string setupFileName = "BelraFenSetup.exe";
 
