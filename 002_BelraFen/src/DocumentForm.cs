@@ -6,6 +6,8 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Media;
 using Shortcuts;
+using Shortcut = Shortcuts.Shortcut;
+using Message = Shortcuts.Message;
 using System.Net;
 using System.Net.NetworkInformation;
 using System.Windows.Interop;

@@ -885,8 +885,10 @@ namespace BelraFen
                 this.currentSubtitleRowIndex = dgvSubtitles.SelectedCells[0].RowIndex;
                 this.subtitleTimer_Tick(btnSendNextSubtitle, null);
                 dgvSubtitles.ClearSelection();
-                // Reselects the row after the one sent, so the next press sends it.
-                dgvSubtitles.Rows[this.currentSubtitleRowIndex].Selected = true;
+                // Reselects the row after the one sent, so the next press sends it; after the last
+                // row nothing is selected.
+                if (this.currentSubtitleRowIndex < dgvSubtitles.RowCount)
+                    dgvSubtitles.Rows[this.currentSubtitleRowIndex].Selected = true;
             }
         }
 
@@ -1249,13 +1251,13 @@ namespace BelraFen
             dgvSubtitles.Columns["endOffset"].Width = dims.ToSize().Width + charCount;
 
             dims = g.MeasureString("0000", font);
-            dgvSubtitles.Columns["Id"].Width = dims.ToSize().Width + charCount;
+            dgvSubtitles.Columns["id"].Width = dims.ToSize().Width + charCount;
 
             dims = g.MeasureString(">", font);
             // Column 0 is the sent-marker column, sized for ">".
             dgvSubtitles.Columns[0].Width = dims.ToSize().Width + charCount;
 
-            dgvSubtitles.Columns["Text"].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+            dgvSubtitles.Columns["text"].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
         }
 
         private void dgvSubtitles_CellDoubleClick(object sender, DataGridViewCellEventArgs e)

@@ -10,6 +10,7 @@ namespace BelraFen
     using BelraFen.Components;
     using BelraFen.Properties;
     using Microsoft.Win32;
+    using Message = Shortcuts.Message;
 
     public partial class ShortcutsHelpForm : Form
     {
