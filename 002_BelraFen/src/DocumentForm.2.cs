@@ -311,6 +311,27 @@ namespace BelraFen
 			}
 		}
 
+		/// <summary>
+		/// Prints the editor's text in the editor's font, one page per call; checkPrint is the
+		/// offset where the next page starts and goes back to 0 after the last page.
+		/// </summary>
+		private void PrintDocument1_PrintPage(object sender, PrintPageEventArgs e)
+		{
+			string text = wpfrtb.GetText();
+			using (Font font = new Font(wpfrtb.GetFontFamily(), wpfrtb.GetFontSize(), mnuBold.Checked ? FontStyle.Bold : FontStyle.Regular))
+			{
+				int chars, lines;
+				e.Graphics.MeasureString(text.Substring(checkPrint), font, e.MarginBounds.Size, StringFormat.GenericDefault, out chars, out lines);
+				e.Graphics.DrawString(text.Substring(checkPrint, chars), font, Brushes.Black, e.MarginBounds, StringFormat.GenericDefault);
+				checkPrint += chars;
+			}
+			e.HasMorePages = checkPrint < text.Length;
+			if (!e.HasMorePages)
+			{
+				checkPrint = 0;
+			}
+		}
+
 		private void mnuExit_Click(object sender, EventArgs e)
 		{
 			DialogResult dialogResult = dlgUnsavedDocument(GlobalStrings.Dialog_UnsavedDocument_SaveBeforeExiting);
@@ -349,10 +370,12 @@ namespace BelraFen
 
 		private void mnuCopy_Click(object sender, EventArgs e)
 		{
+			wpfrtb.rtb.Copy();
 		}
 
 		private void mnuCut_Click(object sender, EventArgs e)
 		{
+			wpfrtb.rtb.Cut();
 		}
 
 		private void mnuPaste_Click(object sender, EventArgs e)

@@ -1836,6 +1836,10 @@ namespace BelraFen {
             this.PrintPreviewDialog1.Name = "PrintPreviewDialog1";
             this.PrintPreviewDialog1.ShowIcon = false;
             // 
+            // PrintDocument1
+            // 
+            this.PrintDocument1.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.PrintDocument1_PrintPage);
+            // 
             // autoTimer
             // 
             this.autoTimer.Tick += new System.EventHandler(this.tmrAutoTimer_Tick);
