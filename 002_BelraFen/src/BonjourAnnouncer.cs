@@ -4,6 +4,13 @@ using Bonjour;
 
 namespace BelraFen
 {
+	public interface IBonjourAnnouncerDelegate
+	{
+		string bonjourServiceName( BonjourAnnouncer announcer );
+		string bonjourServiceType( BonjourAnnouncer announcer );
+		ushort bonjourServicePort( BonjourAnnouncer announcer );
+	}
+
 	public class BonjourAnnouncer
 	{
 		public IBonjourAnnouncerDelegate	askFor;

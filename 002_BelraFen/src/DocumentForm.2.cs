@@ -832,7 +832,7 @@ namespace BelraFen
 								firstParagraphIndex = 0;
 							}
 
-							rtaNetworking.Streaming.Screen.NewText(lastText.text.Substring(firstParagraphIndex));
+							rtaNetworking.Streaming.Screen.NewText(lastText.text.Substring(lastText.parStarts[firstParagraphIndex]));
 						}
 						else
 						{

@@ -8,6 +8,14 @@ using WpfEditor;
 
 namespace BelraFen
 {
+    public interface IDocumentParserDelegate
+    {
+        DocumentForm documentToParse(DocumentParser parser);
+        void OnDocumentNameChangedEvent(DocumentParser parser);
+        void OnDocumentContentChangedEvent(DocumentParser parser);
+        bool plaintextOnly(DocumentParser parser);
+    }
+
     /// <summary>
     /// Polls the document open in the editor and turns each detected edit into a numbered
     /// DocChangeInfo. Versions count from 1, so version N is expected at index N-1 of changesNew.
@@ -196,6 +204,15 @@ namespace BelraFen
                 list = new List<string>(doc.lastText.paragraphs);
                 list2 = new List<int>(doc.lastText.parStarts);
             }
+            FindChangesInText(doc.lastText, list, list2);
+        }
+
+        /// <summary>
+        /// The diff itself, on a snapshot of the editor's paragraphs (list) and their start offsets
+        /// (list2); textInfo gives the format runs.
+        /// </summary>
+        internal void FindChangesInText(WpfTextInfo textInfo, List<string> list, List<int> list2)
+        {
             string currentFile = "";
             if (changesNew.Last<DocChangeInfo>() != null)
             {
@@ -250,9 +267,9 @@ namespace BelraFen
                 {
                     for (int i = 0; i < num3; i++)
                     {
-                        int[] array6 = DocumentParagraph.DiffCharCodes(this.paragraphs[item.StartA + i].getPlainText(), false);
-                        this.paragraphs[item.StartA + i].setupWithText(array[item.StartA + i]);
-                        int[] array7 = DocumentParagraph.DiffCharCodes(this.paragraphs[item.StartA + i].getPlainText(), false);
+                        int[] array6 = DocumentParagraph.DiffCharCodes(this.paragraphs[item.StartB + i].getPlainText(), false);
+                        this.paragraphs[item.StartB + i].setupWithText(array[item.StartB + i]);
+                        int[] array7 = DocumentParagraph.DiffCharCodes(this.paragraphs[item.StartB + i].getPlainText(), false);
                         Diff.Diff.Item[] array8 = Diff.Diff.DiffInt(array6, array7);
                         StringChange[] array9 = new StringChange[array8.Length];
                         int num5 = 0;
@@ -264,11 +281,11 @@ namespace BelraFen
                             array9[num5] = new StringChange();
                             array9[num5].position = item2.StartA;
                             num5++;
-                            string text = this.paragraphs[item.StartA + i].getPlainText().Substring(item2.StartB, item2.insertedB);
+                            string text = this.paragraphs[item.StartB + i].getPlainText().Substring(item2.StartB, item2.insertedB);
                             if (item2.deletedA > 0)
                             {
                                 DocTextUpdate docTextUpdate = new DocTextUpdate();
-                                docTextUpdate.start = list2[item.StartA] + item2.StartA;
+                                docTextUpdate.start = list2[item.StartB + i] + item2.StartA;
                                 docTextUpdate.type = "remove";
                                 // end is inclusive: removing 3 characters at offset 10 gives end
                                 // 12.
@@ -278,7 +295,7 @@ namespace BelraFen
                             if (!string.IsNullOrEmpty(text))
                             {
                                 DocTextUpdate docTextUpdate2 = new DocTextUpdate();
-                                docTextUpdate2.start = list2[item.StartA] + item2.StartA;
+                                docTextUpdate2.start = list2[item.StartB + i] + item2.StartA;
                                 docTextUpdate2.text = text;
                                 docTextUpdate2.type = "insert";
                                 docTextUpdate2.end = docTextUpdate2.start + item2.insertedB - 1;
@@ -293,12 +310,12 @@ namespace BelraFen
                     // Character offset where the first removed paragraph starts, found by summing
                     // the lengths of every paragraph kept before it.
                     int num6 = 0;
-                    for (int k = 0; k < item.StartA + num3; k++)
+                    for (int k = 0; k < item.StartB + num3; k++)
                     {
                         num6 += this.paragraphs[k].Length;
                     }
-                    num4 = item.StartA + num3;
-                    for (int l = item.StartA + item.deletedA - 1; l >= num4; l--)
+                    num4 = item.StartB + num3;
+                    for (int l = item.StartB + item.deletedA - 1; l >= num4; l--)
                     {
                         DocTextUpdate docTextUpdate3 = new DocTextUpdate();
                         docTextUpdate3.text = "";
@@ -310,40 +327,40 @@ namespace BelraFen
                 }
                 // Must follow the loop above, which reads the lengths of the paragraphs being
                 // removed.
-                this.paragraphs.RemoveRange(item.StartA + num3, item.deletedA - num3);
+                this.paragraphs.RemoveRange(item.StartB + num3, item.deletedA - num3);
                 if (item.insertedB - num3 > 0)
                 {
                     for (int m = 0; m < item.insertedB - num3; m++)
                     {
-                        this.paragraphs.Insert(item.StartA + num3 + m, new DocumentParagraph(array[item.StartA + num3 + m]));
+                        this.paragraphs.Insert(item.StartB + num3 + m, new DocumentParagraph(array[item.StartB + num3 + m]));
                         DocTextUpdate docTextUpdate4 = new DocTextUpdate();
-                        docTextUpdate4.text = this.paragraphs[item.StartA + num3 + m].getPlainText();
+                        docTextUpdate4.text = this.paragraphs[item.StartB + num3 + m].getPlainText();
                         docTextUpdate4.type = "insert";
-                        docTextUpdate4.start = list2[item.StartA + num3 + m];
-                        docTextUpdate4.end = docTextUpdate4.start + docTextUpdate4.text.Length;
+                        docTextUpdate4.start = list2[item.StartB + num3 + m];
+                        docTextUpdate4.end = docTextUpdate4.start + docTextUpdate4.text.Length - 1;
                         docChangeInfo.updates.Add(docTextUpdate4);
                     }
                 }
-                if (doc.lastText.updateFormat && doc.lastText.docFormats != null)
-                {
-                    foreach (DocFormatInfo current4 in doc.lastText.docFormats)
-                    {
-                        DocTextUpdate docTextUpdate5 = new DocTextUpdate();
-                        docTextUpdate5.text = "";
-                        docTextUpdate5.type = "format";
-                        docTextUpdate5.inline_formats = current4.formats;
-                        docTextUpdate5.start = current4.start;
-                        docTextUpdate5.end = current4.end;
-                        docChangeInfo.updates.Add(docTextUpdate5);
-                    }
-                    // Cleared so the same format runs are sent only once.
-                    doc.lastText.updateFormat = false;
-                }
-                lock (this.changesNew)
-                {
-                    this.changesNew.Add(docChangeInfo);
-                }
                 num2++;
+            }
+            if (textInfo.updateFormat && textInfo.docFormats != null)
+            {
+                foreach (DocFormatInfo current4 in textInfo.docFormats)
+                {
+                    DocTextUpdate docTextUpdate5 = new DocTextUpdate();
+                    docTextUpdate5.text = "";
+                    docTextUpdate5.type = "format";
+                    docTextUpdate5.inline_formats = current4.formats;
+                    docTextUpdate5.start = current4.start;
+                    docTextUpdate5.end = current4.end;
+                    docChangeInfo.updates.Add(docTextUpdate5);
+                }
+                // Cleared so the same format runs are sent only once.
+                textInfo.updateFormat = false;
+            }
+            lock (this.changesNew)
+            {
+                this.changesNew.Add(docChangeInfo);
             }
         }
 

@@ -3,6 +3,7 @@ using System.Text;
 using HttpServer;
 
 using System.Net;
+using HttpListener = HttpServer.HttpListener;
 using System;
 using System.Collections.Generic;
 
@@ -11,7 +12,7 @@ namespace BelraFen
     public interface IWebServerDelegate
     {
         string webServerResponse(string inputPath);
-        void webServerIPEndpoint(WebServer webServer, IPEndPoint webServerEndpoint);
+        IPEndPoint webServerIPEndpoint(WebServer webServer, IPEndPoint webServerEndpoint);
     }
 
     public class WebServer
