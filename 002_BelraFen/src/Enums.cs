@@ -6,7 +6,8 @@ namespace BelraFen
     public enum SRVFNC
     {
         sendText,
-        disconnect
+        disconnect,
+        back
     }
 
     /// <summary>
