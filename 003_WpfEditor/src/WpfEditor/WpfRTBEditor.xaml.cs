@@ -51,7 +51,7 @@ namespace WpfEditor
         public bool autocorrectChange = false;
         /// <summary>
         /// 0 for a real edit. A formatting call sets it to 1 and the TextChanged it raises counts
-        /// it up to 2, which the host resets; a call that changed nothing resets it itself.
+        /// it up to 2, which the host resets; the call sets it back to 0 when it ends.
         /// </summary>
         public int formatChange = 0;
         /// <summary>
@@ -86,6 +86,8 @@ namespace WpfEditor
             currentFontSize = DipToPt(rtb.Document.FontSize);
             // Pasting takes the text only, as the editor's paste always did.
             DataObject.AddPastingHandler(rtb, rtb_Pasting);
+            // Ctrl+Z, Ctrl+Y and the context menu undo through the commands, not through Undo().
+            CommandManager.AddPreviewExecutedHandler(rtb, rtb_PreviewExecuted);
         }
 
         #region Events
@@ -118,6 +120,12 @@ namespace WpfEditor
                 if (args.handled)
                     e.Handled = true;
             }
+        }
+
+        private void rtb_PreviewExecuted(object sender, ExecutedRoutedEventArgs e)
+        {
+            if (e.Command == ApplicationCommands.Undo || e.Command == ApplicationCommands.Redo)
+                undoRedoTriggered = true;
         }
 
         private void rtb_Pasting(object sender, DataObjectPastingEventArgs e)
@@ -523,7 +531,8 @@ namespace WpfEditor
             ApplyFormat(() =>
             {
                 rtb.Document.TextAlignment = alignment;
-                new TextRange(rtb.Document.ContentStart, rtb.Document.ContentEnd).ApplyPropertyValue(Paragraph.TextAlignmentProperty, alignment);
+                foreach (Paragraph p in GetParagraphs(rtb.Document.Blocks))
+                    p.TextAlignment = alignment;
             });
         }
 
@@ -553,7 +562,8 @@ namespace WpfEditor
         {
             double lineHeight = rtb.Document.FontSize * rtb.Document.FontFamily.LineSpacing * currentSpacing;
             rtb.Document.LineHeight = lineHeight;
-            new TextRange(rtb.Document.ContentStart, rtb.Document.ContentEnd).ApplyPropertyValue(Paragraph.LineHeightProperty, lineHeight);
+            foreach (Paragraph p in GetParagraphs(rtb.Document.Blocks))
+                p.LineHeight = lineHeight;
         }
 
         #endregion
@@ -846,8 +856,8 @@ namespace WpfEditor
                 rtb.EndChange();
                 formatDepth--;
             }
-            // Still 1: the change raised no TextChanged, so nothing will reset it.
-            if (formatDepth == 0 && formatChange == 1)
+            // TextChanged has run by now (it is raised when the change ends).
+            if (formatDepth == 0)
                 formatChange = 0;
         }
 
@@ -921,8 +931,8 @@ namespace WpfEditor
         }
 
         /// <summary>
-        /// A heading is a bold paragraph in a heading's size (so headings survive RTF save and
-        /// load); anything else is body.
+        /// A heading is a bold paragraph in a heading's size with its space before (so headings
+        /// survive RTF save and load); anything else is body.
         /// </summary>
         private int GetParStyle(Paragraph p)
         {
@@ -934,7 +944,7 @@ namespace WpfEditor
                 {
                     for (int i = 0; i < headingSizes.Length; i++)
                     {
-                        if (Math.Abs((double)size - PtToDip(headingSizes[i])) < 0.5)
+                        if (Math.Abs((double)size - PtToDip(headingSizes[i])) < 0.5 && Math.Abs(p.Margin.Top - PtToDip(headingSpaceBefore[i])) < 0.5)
                             return i;
                     }
                 }
