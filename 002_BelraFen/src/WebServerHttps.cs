@@ -101,4 +101,42 @@ namespace BelraFen {
         }
 
     }
+    /// <summary>
+    /// The certificate WebServerHttps serves: self-signed for the name, this machine's address and
+    /// a DNS name, added to the machine's stores and bound to the HTTPS port.
+    /// </summary>
+    static class Cert {
+        public static string GetLocalIPAddress() {
+            foreach (IPAddress address in Dns.GetHostEntry(Dns.GetHostName()).AddressList) {
+                if (address.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork)
+                    return address.ToString();
+            }
+            return IPAddress.Loopback.ToString();
+        }
+
+        public static void CreateInstallCert(int port, string certName, string ipAddress, string dnsName) {
+            using (var rsa = System.Security.Cryptography.RSA.Create(2048)) {
+                var request = new CertificateRequest("CN=" + certName, rsa, System.Security.Cryptography.HashAlgorithmName.SHA256,
+                    System.Security.Cryptography.RSASignaturePadding.Pkcs1);
+                var names = new SubjectAlternativeNameBuilder();
+                names.AddIpAddress(IPAddress.Parse(ipAddress));
+                names.AddDnsName(dnsName);
+                names.AddDnsName("localhost");
+                request.CertificateExtensions.Add(names.Build());
+                X509Certificate2 created = request.CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddYears(5));
+                // Re-imported so the private key is kept in the machine store with the certificate.
+                var cert = new X509Certificate2(created.Export(X509ContentType.Pfx), (string)null,
+                    X509KeyStorageFlags.MachineKeySet | X509KeyStorageFlags.PersistKeySet | X509KeyStorageFlags.Exportable);
+                foreach (StoreName storeName in new[] { StoreName.My, StoreName.Root }) {
+                    var store = new X509Store(storeName, StoreLocation.LocalMachine);
+                    store.Open(OpenFlags.ReadWrite);
+                    store.Add(cert);
+                    store.Close();
+                }
+                var netsh = Process.Start(new ProcessStartInfo("netsh", "http add sslcert ipport=0.0.0.0:" + port + " certhash=" + cert.Thumbprint
+                    + " appid={" + Guid.NewGuid() + "}") { UseShellExecute = false, CreateNoWindow = true });
+                netsh.WaitForExit();
+            }
+        }
+    }
 }
