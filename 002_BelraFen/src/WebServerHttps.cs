@@ -101,6 +101,7 @@ namespace BelraFen {
         }
 
     }
+
     /// <summary>
     /// The certificate WebServerHttps serves: self-signed for the name, this machine's address and
     /// a DNS name, added to the machine's stores and bound to the HTTPS port.
