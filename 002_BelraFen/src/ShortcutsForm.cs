@@ -116,8 +116,8 @@ namespace BelraFen
 
         /// <summary>
         /// Makes the word selected in the editor an abbreviation of the selected category and
-        /// starts editing its text. An abbreviation that already exists is opened for editing
-        /// instead.
+        /// moves to its text cell. For an abbreviation that already exists its category is shown
+        /// and its text cell made current.
         /// </summary>
         public void AddFromRTB(string abbreviation)
         {
@@ -134,9 +134,9 @@ namespace BelraFen
                 index = bsShortcuts.Add(new Shortcut(abbreviation, ""));
             }
 
+            // Typing in the current cell starts editing it.
             dgvShortcuts.Focus();
             dgvShortcuts.CurrentCell = dgvShortcuts.Rows[index].Cells[colText.Name];
-            dgvShortcuts.BeginEdit(true);
         }
 
         /// <summary>
@@ -165,7 +165,10 @@ namespace BelraFen
         {
             dgvShortcuts.EndEdit();
             shortcuts = node != null ? node.shortcuts : new List<Shortcut>();
+            // Detached while the list changes, as the script player does.
+            dgvShortcuts.DataSource = null;
             bsShortcuts.DataSource = shortcuts;
+            dgvShortcuts.DataSource = bsShortcuts;
         }
 
         private bool isDuplicate(string abbreviation, Shortcut except)
