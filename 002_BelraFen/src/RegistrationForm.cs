@@ -55,6 +55,11 @@ namespace BelraFen
                 return;
             }
 
+            SaveRegistration(name, key);
+        }
+
+        private void SaveRegistration(string name, string key)
+        {
             LicenceChecker.saveLicenceData(name, key);
             this.documentForm.updateApplicationtitle();
             this.DialogResult = DialogResult.OK;
