@@ -122,8 +122,20 @@ public class UpdateTests : IDisposable
     public void DownloadForm_SavesTheSetupAndAnswersOK()
     {
         string url = Program.settings.UpdateURL + UpdateStandIn.LatestVersion + "/BelraFenSetup.exe";
-        using (var form = new DownloadForm(url, dir, "BelraFenSetup.exe"))
-            Assert.Equal(DialogResult.OK, form.ShowDialog());
+        var result = DialogResult.None;
+        // The download's events come on the thread pool: Mono posts WinForms' own context to the
+        // first thread that showed a form, which may be another test's.
+        WindowsFormsSynchronizationContext.AutoInstall = false;
+        try
+        {
+            LocalStandIns.Run(() =>
+            {
+                using (var form = new DownloadForm(url, dir, "BelraFenSetup.exe"))
+                    result = form.ShowDialog();
+            });
+        }
+        finally { WindowsFormsSynchronizationContext.AutoInstall = true; }
+        Assert.Equal(DialogResult.OK, result);
         Assert.Equal(UpdateStandIn.Setup, File.ReadAllBytes(dir + "BelraFenSetup.exe"));
     }
 }
