@@ -1125,6 +1125,7 @@ namespace BelraFen
             wpfrtb.rtb.LostFocus += rtbDoc_Leave;
             wpfrtb.rtb.TextChanged += rtbDoc_TextChanged;
             wpfrtb.rtb.SelectionChanged += rtbDoc_SelectionChanged;
+            wpfrtb.rtb.KeyUp += (s, e) => rtbDoc_KeyUp(s, new KeyEventArgs((Keys)System.Windows.Input.KeyInterop.VirtualKeyFromKey(e.Key)));
         }
 
         private void tsFindTextBox_Click(object sender, EventArgs e)
