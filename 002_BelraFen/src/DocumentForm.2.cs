@@ -887,7 +887,7 @@ namespace BelraFen
 			{
 				// If the editor no longer matches what was typed, the user has changed it, so the
 				// test stops.
-				if (!autoText.StartsWith(rtbDocAutoTestTmp, StringComparison.Ordinal))
+				if (!wpfrtb.GetText().StartsWith(rtbDocAutoTestTmp, StringComparison.Ordinal))
 				{
 					mnuTestingAutoType.PerformClick();
 					return;

@@ -139,7 +139,7 @@ namespace BelraFen
         {
             var fileDialog = new SaveFileDialog();
 
-            fileDialog.Title = GlobalStrings.Dialog_OpenSubtitle_Filter;
+            fileDialog.Title = GlobalStrings.Dialog_SaveDocument_Title;
 
             fileDialog.DefaultExt = "srt";
             fileDialog.Filter = GlobalStrings.Dialog_OpenSubtitle_Filter;
