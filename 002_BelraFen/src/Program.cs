@@ -53,14 +53,17 @@ namespace BelraFen
             // The check runs when a week or more has passed. Example: last checked 8.5 days ago
             // gives TotalDays = 8.5, so it checks.
             TimeSpan span = DateTime.Now.Subtract(settings.LastCheckedDate);
-            if (span.TotalDays >= 7) updater.checkForUpdates(false);
 
             // On exit the settings are saved back through LoadSaveAppSettings(false).
             Application.ApplicationExit += new EventHandler(Application_ApplicationExit);
             Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
             Application.ThreadException += Application_ThreadException;
             
-            Application.Run(new DocumentForm());
+            // The window is created before the check starts, so the check completes on this UI
+            // thread, where its dialog and Application.Exit belong.
+            DocumentForm documentForm = new DocumentForm();
+            if (span.TotalDays >= 7) updater.checkForUpdates(false);
+            Application.Run(documentForm);
         }
 
         static private void Application_ApplicationExit(object sender, EventArgs e)
