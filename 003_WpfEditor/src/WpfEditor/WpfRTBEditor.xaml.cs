@@ -278,8 +278,9 @@ namespace WpfEditor
         }
 
         /// <summary>
-        /// The document's text, its paragraphs and the offset of each paragraph in the text;
-        /// withFormats adds the formatted runs (offsets into the text, end exclusive).
+        /// The document's text, its paragraphs (each with its line break, as DocumentParser sums
+        /// their lengths into offsets) and the offset of each paragraph in the text; withFormats
+        /// adds the formatted runs (offsets into the text, end exclusive).
         /// </summary>
         public WpfTextInfo GetTextInfo(bool withFormats)
         {
@@ -289,13 +290,12 @@ namespace WpfEditor
 
             foreach (Paragraph p in GetParagraphs(rtb.Document.Blocks))
             {
-                string parText = new TextRange(p.ContentStart, p.ContentEnd).Text;
+                string parText = new TextRange(p.ContentStart, p.ContentEnd).Text + Environment.NewLine;
                 info.parStarts.Add(sb.Length);
                 info.paragraphs.Add(parText);
                 if (withFormats)
                     AddFormats(info.docFormats, p, sb.Length);
                 sb.Append(parText);
-                sb.Append(Environment.NewLine);
             }
 
             info.text = sb.ToString();
