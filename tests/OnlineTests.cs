@@ -1,6 +1,4 @@
 using System;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading.Tasks;
 using BelraFen;
 using StandInServers;
@@ -10,21 +8,12 @@ using Xunit;
 // The online client against the stand-in caption server (stubs/servers/OnlineStandIn.cs), which
 // keeps its documents for the whole run: each test writes to its own room channel.
 [Collection("ProgramSettings")]
-public class OnlineTests : IDisposable
+public class OnlineTests
 {
-    readonly HttpListener listener;
-
     public OnlineTests()
     {
-        var free = new TcpListener(IPAddress.Loopback, 0);
-        free.Start();
-        int port = ((IPEndPoint)free.LocalEndpoint).Port;
-        free.Stop();
-        listener = Router.Start(port);
-        Program.settings.TelrafenOnlineServer = "http://127.0.0.1:" + port + "/online/";
+        Program.settings.TelrafenOnlineServer = LocalStandIns.BaseUrl + "online/";
     }
-
-    public void Dispose() => listener.Stop();
 
     static async Task<TelrafenOnline> Connected(string room, string channel, string text, int id, string pin = null, EventHandler<TextFromEventArgs> offered = null)
     {
