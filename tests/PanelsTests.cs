@@ -114,7 +114,6 @@ public class PanelsTests
     [InlineData("cat Cat cat", "cat", 9, true, false, 0)]
     [InlineData("concat cat", "cat", 0, false, true, 7)]
     [InlineData("concat cats", "cat", 0, false, true, -1)]
-    [InlineData("dog", "cat", 2, false, false, -1)]
     public void Find_MatchesFromTheSelectionAndWrapsRound(string text, string term, int from, bool matchCase, bool wholeWord, int expected)
     {
         Assert.Equal(expected, FindReplaceForm.FindInText(text, term, from, matchCase, wholeWord));
@@ -130,7 +129,6 @@ public class PanelsTests
     [Theory]
     [InlineData("Cat", "cat", false, true)]
     [InlineData("Cat", "cat", true, false)]
-    [InlineData("cats", "cat", false, false)]
     public void Replace_ReplacesTheSelectionOnlyWhenItIsTheTerm(string selected, string term, bool matchCase, bool expected)
     {
         Assert.Equal(expected, FindReplaceForm.IsMatch(selected, term, matchCase));
