@@ -15,7 +15,6 @@ namespace BelraFen
     /// </summary>
     public enum CONNECTION_STATE
     {
-        noActivity,
-        sending
+        noActivity
     }
 }
