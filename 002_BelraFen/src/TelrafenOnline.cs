@@ -23,7 +23,7 @@ namespace BelraFen
         public event EventHandler<DisconnectEventArgs> Disconnected;
         public event EventHandler<TextFromEventArgs> TextFromServer;
 
-        public static HttpClient client = new HttpClient();
+        static HttpClient client = new HttpClient();
 
         public bool connected;
         /// <summary>Set by the document form when the parser has changes the server lacks.</summary>
@@ -54,7 +54,7 @@ namespace BelraFen
         /// <summary>Rooms of the logged-in account and its connection id; null before login.</summary>
         public InitResponse initResponse;
         /// <summary>Address of the joined room's page, opened in Chrome.</summary>
-        public string roomPage;
+        string roomPage;
 
         /// <summary>The back channel is polled on every BACK_TICKS-th tick of sendTextTimer.</summary>
         const int BACK_TICKS = 4;
@@ -271,7 +271,7 @@ namespace BelraFen
             ChromeClosed?.Invoke(this, EventArgs.Empty);
         }
 
-        internal static string ErrorText(HttpStatusCode status)
+        private static string ErrorText(HttpStatusCode status)
         {
             switch ((int)status)
             {
