@@ -11,11 +11,7 @@ namespace TextObjectModel
     tomTrue = -1
   }
 
-  public enum TOMVersion
-  {
-    TOM1 = 1,
-    TOM2 = 2
-  }
+  public enum TOMVersion { }
 
   /// <summary>Underline colors, held in bits 4 to 7 of the underline value; 0 is the text color.</summary>
   public enum TextUnderlineColor
@@ -25,16 +21,9 @@ namespace TextObjectModel
   }
 
   /// <summary>Underline styles, held in the low 4 bits of the underline value.</summary>
-  public enum TextUnderlineStyle
-  {
-    None = 0, Single = 1, Words = 2, Double = 3, Dotted = 4, Dash = 5, DashDot = 6, DashDotDot = 7,
-    Wave = 8, Thick = 9, Hair = 10
-  }
+  public enum TextUnderlineStyle { }
 
-  public enum TextAlignment
-  {
-    Left = 0, Center = 1, Right = 2, Justify = 3
-  }
+  public enum TextAlignment { }
 
   public enum ListType
   {
@@ -71,30 +60,15 @@ namespace TextObjectModel
     Default = 0
   }
 
-  public enum MathDispAlign
-  {
-    CenterGroup = 0, Center = 1, Left = 2, Right = 3
-  }
+  public enum MathDispAlign { }
 
-  public enum MathDocEmptyArg
-  {
-    Auto = 0, Always = 0x20, Never = 0x40
-  }
+  public enum MathDocEmptyArg { }
 
-  public enum MathDocDiff
-  {
-    Default = 0, Upright = 0x100, Italic = 0x200, OpenItalic = 0x300
-  }
+  public enum MathDocDiff { }
 
-  public enum MathBrkBin
-  {
-    Before = 0, After = 0x10000, Duplicate = 0x20000
-  }
+  public enum MathBrkBin { }
 
-  public enum MathBrkBinSub
-  {
-    MinusMinus = 0, PlusMinus = 0x40000, MinusPlus = 0x80000
-  }
+  public enum MathBrkBinSub { }
 
   public enum InlineObjectType
   {
