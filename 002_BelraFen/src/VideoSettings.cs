@@ -7,7 +7,7 @@ namespace BelraFen
 {
     /// <summary>
     /// Output > Video > size and lines. The boxes start from the current settings; OK copies
-    /// them into the public fields, which the caller stores. Cancel leaves the fields as loaded.
+    /// them into the public fields, which the caller stores.
     /// </summary>
     public class VideoSettings : Form
     {
@@ -32,15 +32,10 @@ namespace BelraFen
         {
             this.InitializeComponent();
 
-            videoWidth = Program.settings.VideoFormatWidth;
-            videoHeight = Program.settings.VideoFormatHeight;
-            videoMargin = Program.settings.VideoMargin;
-            videoLines = Program.settings.VideoNumLines;
-
-            this.numWidth.Value = videoWidth;
-            this.numHeight.Value = videoHeight;
-            this.numMargin.Value = videoMargin;
-            this.numLines.Value = videoLines;
+            this.numWidth.Value = Program.settings.VideoFormatWidth;
+            this.numHeight.Value = Program.settings.VideoFormatHeight;
+            this.numMargin.Value = Program.settings.VideoMargin;
+            this.numLines.Value = Program.settings.VideoNumLines;
         }
 
         private void btnOK_Click(object sender, EventArgs e)
