@@ -24,11 +24,9 @@ namespace JSUtilities
         // Held for the life of the process, so the name stays taken.
         static Mutex instanceMutex;
 
-        string programName;
-
+        // Program keeps an instance; all members are static, so the name is not needed.
         public Utils(string prgName)
         {
-            programName = prgName;
         }
 
         static string GetTempFolder()
