@@ -705,6 +705,7 @@ namespace BelraFen
 			{
 				wpfrtb.keyPressed = false;
 				wpfrtb.Clear();
+				rtbDocAutoTestTmp = "";
 				autoTimer.Enabled = true;
 			}
 		}
@@ -825,8 +826,8 @@ namespace BelraFen
 							// Keeps the last VideoNumLines paragraphs for the video stream by
 							// counting back from the end of parStarts; a negative result (fewer
 							// paragraphs than lines) is clamped to 0. For example, 5 paragraph
-							// starts with VideoNumLines 3 gives 5 - 3 + 1 = 3.
-							int firstParagraphIndex = lastText.parStarts.Count - Program.settings.VideoNumLines + 1;
+							// starts with VideoNumLines 3 gives 5 - 3 = 2, paragraphs 2 to 4.
+							int firstParagraphIndex = lastText.parStarts.Count - Program.settings.VideoNumLines;
 							if (firstParagraphIndex < 0)
 							{
 								firstParagraphIndex = 0;

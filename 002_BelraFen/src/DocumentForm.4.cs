@@ -1016,6 +1016,7 @@ namespace BelraFen
                         // server's lines.
                         telrafenOnline.skipChange = parser?.GetCurrentChangeID() ?? 0;
                         wpfrtb.SetPlainText(e.Document.Split('\n'));
+                        lock (_syncLock) lastText = wpfrtb.GetTextInfo(false);
 
                         //calculate shift since begining of script to this point
                         telrafenOnline.IDShift = e.LastChange - (parser?.GetCurrentChangeID() ?? 0);

@@ -72,6 +72,7 @@ namespace BelraFen
 				// The loaded text matches what is on disk, so it is marked unmodified; otherwise
 				// the next autosave tick would rewrite it straight away.
 				wpfrtb.modified = false;
+				lock (_syncLock) lastText = wpfrtb.GetTextInfo(false);
 			}
 			if (modifiedStitles != DateTime.MinValue)
 			{

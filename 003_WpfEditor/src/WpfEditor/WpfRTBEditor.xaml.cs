@@ -92,6 +92,14 @@ namespace WpfEditor
 
         #region Events
 
+        protected override void OnGotFocus(RoutedEventArgs e)
+        {
+            base.OnGotFocus(e);
+            // The host focuses the editor itself (elementHost1.Child.Focus()): typing belongs in the RichTextBox.
+            if (e.OriginalSource == this)
+                FocusRtb();
+        }
+
         private void rtb_TextChanged(object sender, TextChangedEventArgs e)
         {
             // Subscribed in XAML, so this runs before the host's TextChanged handler.
@@ -150,10 +158,13 @@ namespace WpfEditor
                 rtb.Document.Blocks.Clear();
                 foreach (string line in lines)
                     rtb.Document.Blocks.Add(new Paragraph(new Run(line.TrimEnd('\r'))));
+                if (lines.Length == 0)
+                    rtb.Document.Blocks.Add(new Paragraph());
             }
             finally
             {
                 rtb.EndChange();
+                ClearUndo();
                 loading = false;
             }
         }
@@ -171,6 +182,7 @@ namespace WpfEditor
             }
             finally
             {
+                ClearUndo();
                 loading = false;
             }
         }
@@ -372,9 +384,26 @@ namespace WpfEditor
             }
         }
 
+        /// <summary>
+        /// Leaves one empty paragraph, as a new editor holds, with a fresh undo history.
+        /// </summary>
         public void Clear()
         {
+            rtb.BeginChange();
             rtb.Document.Blocks.Clear();
+            rtb.Document.Blocks.Add(new Paragraph());
+            rtb.EndChange();
+            ClearUndo();
+        }
+
+        /// <summary>
+        /// A loaded or new document can't be undone into the previous one: turning undo off
+        /// empties its stack.
+        /// </summary>
+        private void ClearUndo()
+        {
+            rtb.IsUndoEnabled = false;
+            rtb.IsUndoEnabled = true;
         }
 
         public void Undo()
