@@ -107,6 +107,7 @@ namespace BelraFen
                 {
                     Program.settings.LastCheckedDate = DateTime.Today;
                     Program.settings.LastCheckedVersion = this.newVersionString;
+                    System.Diagnostics.Process.Start(System.IO.Path.Combine(pathTemp, fileName));
                     Application.Exit();
                 }
             }
