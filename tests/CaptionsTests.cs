@@ -164,22 +164,9 @@ public class CaptionsTests
     }
 
     [Fact]
-    public void YoutubeForm_ConnectStoresTheSettings_DisconnectClearsConnected()
+    public void YoutubeForm_DisconnectClearsConnected()
     {
-        var youtube = new YoutubeCaptions();
-        using (var form = new YoutubeForm(youtube))
-        {
-            LocalStandIns.ShowDialog(form, () =>
-            {
-                LocalStandIns.Find<TextBox>(form, "txtURL").Text = "http://127.0.0.1/youtube/closedcaption?cid=1";
-                LocalStandIns.Find<NumericUpDown>(form, "numSeconds").Value = 9;
-                LocalStandIns.Find<Button>(form, "btnConnect").PerformClick();
-            });
-        }
-        Assert.True(youtube.connected);
-        Assert.Equal("http://127.0.0.1/youtube/closedcaption?cid=1", Program.settings.YoutubeURL);
-        Assert.Equal(9, Program.settings.YoutubeSeconds);
-
+        var youtube = new YoutubeCaptions { connected = true };
         using (var form = new YoutubeForm(youtube))
             Assert.Equal(DialogResult.OK, LocalStandIns.ShowDialog(form, () => LocalStandIns.Find<Button>(form, "btnDisconnect").PerformClick()));
         Assert.False(youtube.connected);

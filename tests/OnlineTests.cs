@@ -89,7 +89,6 @@ public class OnlineTests
     {
         var online = new TelrafenOnline();
         Assert.Equal(GlobalStrings.TelrafenOnline_WrongPassword, await online.Login("writer@example.com", "wrong"));
-        Assert.NotNull(GlobalStrings.TelrafenOnline_WrongPassword);
         Assert.Null(online.initResponse);
 
         Assert.Null(await online.Login("writer@example.com", "secret"));

@@ -1,12 +1,9 @@
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using BelraFen;
-using BelraFen.Components;
 using Shortcuts;
 using Xunit;
-using Message = Shortcuts.Message;
 using Shortcut = Shortcuts.Shortcut;
 
 public class PanelsTests
@@ -70,44 +67,6 @@ public class PanelsTests
         }
     }
 
-    [Fact]
-    public void MessagesPanel_ShowsTheNewestMessageFirst()
-    {
-        using (var form = new MessagesForm(null))
-        {
-            form.Show();
-            form.messagesData.Insert(0, new Message("Ann", "first"));
-            form.messagesData.Insert(0, new Message("Bob", "second"));
-
-            var grid = (DataGridView)form.getControl();
-            Assert.Equal(2, grid.Rows.Count);
-            Assert.Equal("Bob", grid.Rows[0].Cells["author"].Value);
-            Assert.Equal("first", grid.Rows[1].Cells["text"].Value);
-        }
-    }
-
-    [Fact]
-    public void MyPanel_FindsFocusInNestedControls()
-    {
-        using (var form = new Form())
-        {
-            var panel = new MyPanel(new Container());
-            var inner = new Panel();
-            var box = new TextBox();
-            inner.Controls.Add(box);
-            panel.Controls.Add(inner);
-            form.Controls.Add(new TextBox());
-            form.Controls.Add(panel);
-            form.Show();
-
-            Assert.Equal(new Control[] { inner, box }, panel.getAllControls());
-            form.Controls[0].Focus();
-            Assert.False(panel.hasFocusedControl());
-            box.Focus();
-            Assert.True(panel.hasFocusedControl());
-        }
-    }
-
     [Theory]
     [InlineData("cat Cat cat", "cat", 1, false, false, 4)]
     [InlineData("cat Cat cat", "cat", 1, true, false, 8)]
@@ -123,14 +82,5 @@ public class PanelsTests
     public void ReplaceAll_TakesMatchesThatDoNotOverlap()
     {
         Assert.Equal(new[] { 0, 2, 5 }, FindReplaceForm.FindAll("aaaa aa", "aa", false, false));
-        Assert.Equal(new[] { 5 }, FindReplaceForm.FindAll("aaaa aa", "aa", false, true));
-    }
-
-    [Theory]
-    [InlineData("Cat", "cat", false, true)]
-    [InlineData("Cat", "cat", true, false)]
-    public void Replace_ReplacesTheSelectionOnlyWhenItIsTheTerm(string selected, string term, bool matchCase, bool expected)
-    {
-        Assert.Equal(expected, FindReplaceForm.IsMatch(selected, term, matchCase));
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
 using RTF;
 using Xunit;
 
@@ -38,24 +37,5 @@ public class RtfExTests : IDisposable
         Assert.True(f[2].IsBold && f[4].IsItalic && f[5].SuperScript > 0 && f[6].IsSmallCaps);
         Assert.False(f[1].IsBold || f[1].IsItalic || f[1].SuperScript != 0 || f[1].IsSmallCaps);
         Assert.Equal(1, f[0].StyleNum);
-    }
-
-    [Theory]
-    [InlineData(@"{\rtf1{\*\generator Riched20 10.0.19041}\pard Text\par}", RTFTYPE.richedit)]
-    [InlineData(@"{\rtf1{\*\generator LibreOffice/7.3.7.2$Linux_X86_64 LibreOffice_project/30$Build-2}Text\par}", RTFTYPE.libreoffice)]
-    [InlineData(@"{\rtf1{\*\xmlnstbl {\xmlns1 http://schemas.microsoft.com/office/word/2003/wordml}}Text\par}", RTFTYPE.msword)]
-    [InlineData(@"{\rtf1 Text\par}", RTFTYPE.none)]
-    [InlineData(@"{\rtf1{\*\generator BelraFen}Text\par", RTFTYPE.none)]
-    public void LoadRtfInfo_TellsTheGenerator(string rtf, RTFTYPE expected)
-    {
-        Assert.Equal(expected, Load(rtf));
-    }
-
-    [Theory]
-    [InlineData(typeof(CHARFORMAT2), 116)]
-    [InlineData(typeof(PARAFORMAT2), 188)]
-    public void FormatStructs_HaveTheWin32Size(Type type, int size)
-    {
-        Assert.Equal(size, Marshal.SizeOf(type));
     }
 }

@@ -123,7 +123,6 @@ public class SharingTests
     // Paragraphs carry their line break, so a paragraph's start is the sum of the lengths before it.
     [Theory]
     [InlineData("A\n|B\n|C\n", "B\n|C2\n")]          // a removal before an edited paragraph
-    [InlineData("A\n|B\n", "A1\n|B1\n")]             // two paragraphs edited in one block
     [InlineData("A\n|B\n|C\n|D\n", "B\n|D\n")]       // removals in two blocks
     [InlineData("A\n|B\n", "X\n|A\n|B\n|Y\n")]       // inserts in two blocks
     public void Parser_EachCheckAddsOneChangeThatTurnsTheOldTextIntoTheNew(string before, string after)

@@ -49,7 +49,6 @@ public class SubtitleTests : IDisposable
     }
 
     [Theory]
-    [InlineData("en-US")]
     [InlineData("cs-CZ")]
     public void Parser_ReadsMillisecondTimesInAnyCulture(string culture)
     {

@@ -39,33 +39,35 @@ public class VideoTests
         }
     }
 
-    static int TextPixels(Bitmap frame)
+    static bool Near(Color pixel, Color expected)
     {
-        int count = 0;
-        for (int x = 0; x < frame.Width; x++)
-            for (int y = 0; y < frame.Height; y++)
-                if (frame.GetPixel(x, y).R > 128)
-                    count++;
-        return count;
+        return Math.Abs(pixel.R - expected.R) < 40 && Math.Abs(pixel.G - expected.G) < 40 && Math.Abs(pixel.B - expected.B) < 40;
     }
 
     [Fact]
-    public void ToggleVideoServer_StreamsJpegFramesOfTheConfiguredSizeAndColours()
+    public void ToggleVideoServer_StreamsTheTextInItsColourOnTheBackground()
     {
         Program.settings.VideoStreamingPort = LocalStandIns.FreePort();
         Program.settings.VideoFormatWidth = 320;
         Program.settings.VideoFormatHeight = 120;
-        Program.settings.VideoFormatTextColor = Color.White;
-        Program.settings.VideoFormatBackgroundColor = Color.Black;
+        Program.settings.VideoFormatTextColor = Color.Yellow;
+        Program.settings.VideoFormatBackgroundColor = Color.Blue;
+        Program.settings.VideoFormatBorderSize = 0;
 
         Program.ToggleVideoServer(true);
         try
         {
-            rtaNetworking.Streaming.Screen.NewText("");
-            using (Bitmap blank = ReadFrame(Program.settings.VideoStreamingPort))
+            rtaNetworking.Streaming.Screen.NewText("HHHH\r\n");
+            using (Bitmap frame = ReadFrame(Program.settings.VideoStreamingPort))
             {
-                Assert.Equal(new Size(320, 120), blank.Size);
-                Assert.Equal(0, TextPixels(blank));
+                Assert.Equal(new Size(320, 120), frame.Size);
+                Assert.True(Near(frame.GetPixel(frame.Width - 2, frame.Height - 2), Color.Blue));
+                int textPixels = 0;
+                for (int x = 0; x < frame.Width; x++)
+                    for (int y = 0; y < frame.Height; y++)
+                        if (Near(frame.GetPixel(x, y), Color.Yellow))
+                            textPixels++;
+                Assert.True(textPixels > 50, textPixels.ToString());
             }
         }
         finally
