@@ -53,7 +53,7 @@ public class SharingTests
                 Assert.Equal("no-cache, must-revalidate", response.Headers["Cache-Control"]);
             }
             Assert.Equal(new[] { "/?msg=Hi%20there&author=Ann" }, d.paths);
-            Assert.Equal(1, server.NumberOfClients());
+            LocalStandIns.WaitFor(() => server.NumberOfClients() == 1); // recorded just after the response is sent
         }
         finally
         {

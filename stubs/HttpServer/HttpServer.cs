@@ -1,10 +1,11 @@
 // Stand-in for the outside "HttpServer" library, only the members WebServer.cs calls
 // (HttpListener.Create/Start/Stop/Port/RequestReceived, RequestEventArgs, IHttpClientContext,
-// IHttpRequest, IHttpResponse): it hands on to the framework's System.Net.HttpListener.
+// IHttpRequest, IHttpResponse): a minimal HTTP server on a plain TcpListener socket.
 using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 
 namespace HttpServer
@@ -40,8 +41,7 @@ namespace HttpServer
 
     public class HttpListener
     {
-        private readonly IPAddress address;
-        private readonly System.Net.HttpListener listener = new System.Net.HttpListener();
+        private readonly TcpListener listener;
 
         public event EventHandler<RequestEventArgs> RequestReceived;
 
@@ -50,7 +50,7 @@ namespace HttpServer
 
         private HttpListener(IPAddress address, int port)
         {
-            this.address = address;
+            listener = new TcpListener(address, port);
             Port = port;
         }
 
@@ -59,104 +59,103 @@ namespace HttpServer
             return new HttpListener(address, port);
         }
 
-        /// <summary>The backlog is left to the framework listener.</summary>
         public void Start(int backlog)
         {
-            if (Port == 0)
-            {
-                var probe = new TcpListener(address, 0);
-                probe.Start();
-                Port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-            }
-            string host = address.Equals(IPAddress.Any) ? "*" : address.ToString();
-            listener.Prefixes.Add("http://" + host + ":" + Port + "/");
-            listener.Start();
-            new Thread(Listen) { IsBackground = true }.Start();
+            listener.Start(backlog);
+            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            new Thread(Accept) { IsBackground = true }.Start();
         }
 
         public void Stop()
         {
-            listener.Close();
+            listener.Stop();
         }
 
-        private void Listen()
+        private void Accept()
         {
-            while (listener.IsListening)
+            while (true)
             {
-                HttpListenerContext context;
+                Socket client;
                 try
                 {
-                    context = listener.GetContext();
+                    client = listener.AcceptSocket();
                 }
                 catch
                 {
-                    break;
+                    return; // stopped
                 }
-                ThreadPool.QueueUserWorkItem(_ => Dispatch(context));
+                new Thread(() => Dispatch(client)) { IsBackground = true }.Start();
             }
         }
 
-        private void Dispatch(HttpListenerContext context)
+        private void Dispatch(Socket client)
         {
             try
             {
-                var client = new ClientContext(context);
-                RequestReceived?.Invoke(client, new RequestEventArgs(client));
+                var context = new ClientContext(client);
+                RequestReceived?.Invoke(context, new RequestEventArgs(context));
             }
             catch (Exception e)
             {
                 Console.Error.WriteLine(e);
-                try { context.Response.StatusCode = 500; } catch { }
             }
             finally
             {
-                try { context.Response.Close(); } catch { }
+                client.Close();
             }
         }
 
         private class ClientContext : IHttpClientContext, IHttpRequest
         {
-            private readonly HttpListenerContext context;
+            public readonly Socket client;
 
-            public ClientContext(HttpListenerContext context)
+            public ClientContext(Socket client)
             {
-                this.context = context;
-                // Read now: the connection may be gone once the response is sent.
-                UriPath = context.Request.RawUrl;
-                RemoteEndPoint = context.Request.RemoteEndPoint;
+                this.client = client;
+                // Read now: the end point is gone once the response is sent and the socket closed.
+                RemoteEndPoint = (IPEndPoint)client.RemoteEndPoint;
+                // Request line "GET /?rev=3 HTTP/1.1", then headers up to the blank line; a GET has no body.
+                var reader = new StreamReader(new NetworkStream(client), Encoding.ASCII);
+                UriPath = reader.ReadLine().Split(' ')[1];
+                while (!string.IsNullOrEmpty(reader.ReadLine()))
+                {
+                }
             }
 
             public string UriPath { get; private set; }
 
             public IPEndPoint RemoteEndPoint { get; private set; }
 
-            public IHttpResponse CreateResponse(IHttpClientContext client)
+            public IHttpResponse CreateResponse(IHttpClientContext context)
             {
-                return new Response(((ClientContext)client).context.Response);
+                return new Response(((ClientContext)context).client);
             }
         }
 
         private class Response : IHttpResponse
         {
-            private readonly HttpListenerResponse response;
+            private readonly Socket client;
+            private readonly StringBuilder headers = new StringBuilder("HTTP/1.1 200 OK\r\n");
             private readonly MemoryStream body = new MemoryStream();
 
-            public Response(HttpListenerResponse response)
+            public Response(Socket client)
             {
-                this.response = response;
+                this.client = client;
             }
 
             public Stream Body { get { return body; } }
 
             public void AddHeader(string name, string value)
             {
-                response.AddHeader(name, value);
+                headers.Append(name + ": " + value + "\r\n");
             }
 
             public void Send()
             {
-                response.Close(body.ToArray(), true);
+                headers.Append("Content-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
+                client.Send(Encoding.ASCII.GetBytes(headers.ToString()));
+                client.Send(body.ToArray());
+                client.Close();
             }
         }
     }
