@@ -10,6 +10,9 @@ using IniParser.Model;
 using JSUtilities;
 using Xunit;
 
+// Mono's runtime can crash when test classes start in parallel: the tests run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 // Program's settings are static: these tests must not run beside each other.
 [CollectionDefinition("ProgramSettings", DisableParallelization = true)]
 public class ProgramSettingsCollection { }
