@@ -61,6 +61,7 @@ public class SettingsTests : IDisposable
         s.YoutubeURL = "http://upload.example/cc?cid=x y";
         s.TelrafenOnlineEmail = "me@example.org";
         s.TelrafenOnlinePass = "pä=ss";
+        s.TelrafenOnlineRoom = "Hall";
         s.Margins = new List<int> { 1, 2, 3, 4 };
         s.FormatProfiles = new List<FormatProfil> { Profile() };
         s.ShortcutTree = new List<ShortcutsCategory>();
@@ -84,24 +85,36 @@ public class SettingsTests : IDisposable
         Assert.Equal(new List<int> { 1, 2, 3, 4 }, r.Margins);
         Assert.Equal("Show", Assert.Single(r.FormatProfiles).name);
         Assert.NotNull(r.ShortcutTree);
+
+        // A text setting cleared by the user is saved as cleared.
+        Assert.Equal("Hall", r.TelrafenOnlineRoom);
+        r.TelrafenOnlineRoom = "";
+        Assert.True(Program.LoadSaveAppSettings(false));
+        Assert.Equal("", Ini("TelrafenOnline", "Room"));
     }
 
     [Fact]
-    public void BadValues_FallBackOrEndTheLoad()
+    public void BadValues_FallBackToTheirDefaultsAndTheRestLoads()
     {
         Directory.CreateDirectory(dir);
         File.WriteAllText(Utils.pathSettings,
-            "[Main]\nMainToolbar=yes\nLastCheckedDate=not a date\nFontBold=True\n" +
+            "[Main]\nMainToolbar=yes\nLastCheckedDate=not a date\nFontBold=True\nFontSize=big\nFontColor=#GG0000\n" +
+            "WindowPosition=left\nMargins=not base64\n" +
             "[Video]\nVideoNumLines=four\nVideoFormatFontName=Tahoma\n");
 
-        // A non-number int ends the whole load; an unknown bool takes its default and a bad date
-        // only loses the date.
-        Assert.False(Program.LoadSaveAppSettings(true));
+        // Each bad entry takes its default; the entries after it still load.
+        Assert.True(Program.LoadSaveAppSettings(true));
         AppSettings r = Program.settings;
         Assert.True(r.MainToolbar);
         Assert.Equal(DateTime.MinValue, r.LastCheckedDate);
         Assert.True(r.FontBold);
-        Assert.Equal("Arial", r.VideoFormatFontName);
+        Assert.Equal(12f, r.FontSize);
+        Assert.Equal(Color.Black.ToArgb(), r.FontColor.ToArgb());
+        Assert.Equal(new Point(0, 0), r.WindowPosition);
+        Assert.Empty(r.Margins);
+        Assert.Equal(4, r.VideoNumLines);
+        Assert.Equal("Tahoma", r.VideoFormatFontName);
+        Assert.Equal("4", Ini("Video", "VideoNumLines"));
     }
 
     [Fact]

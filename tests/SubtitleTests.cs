@@ -33,8 +33,8 @@ public class SubtitleTests : IDisposable
     [Fact]
     public void Player_OpensTheScriptItSavedAndSavesItTheSame()
     {
-        string saved = "0\r\n00:00:01 --> 00:00:04\r\nHello\r\nworld\r\n\r\n" +
-                       "1\r\n00:01:02 --> 00:01:07\r\nSecond\r\n\r\n";
+        string saved = "0\r\n00:00:01,500 --> 00:00:04,000\r\nHello\r\nworld\r\n\r\n" +
+                       "1\r\n00:01:02,000 --> 00:01:07,250\r\nSecond\r\n\r\n";
         string first = Write("first.srt", saved);
         string second = Path.Combine(dir, "second.srt");
 

@@ -74,5 +74,17 @@ public class VideoTests
         {
             Program.ToggleVideoServer(false);
         }
+        Assert.False(Program.settings.VideoStreaming);
+
+        // Started again after a stop, the running server streams again and the flag says so.
+        Program.ToggleVideoServer(true);
+        try
+        {
+            Assert.True(Program.settings.VideoStreaming);
+        }
+        finally
+        {
+            Program.ToggleVideoServer(false);
+        }
     }
 }

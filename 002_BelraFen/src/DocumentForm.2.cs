@@ -635,8 +635,9 @@ namespace BelraFen
 					updateUIOutputFontStyle();
 				}
 			}
-			catch
+			catch (Exception ex)
 			{
+				MessageBox.Show(ex.Message.ToString(), GlobalStrings.Exception_Error);
 			}
 		}
 

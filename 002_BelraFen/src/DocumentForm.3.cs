@@ -140,9 +140,10 @@ namespace BelraFen
                     }
                     else
                     {
-                        StreamWriter sw = new StreamWriter(currentFile);
-                        sw.Write(wpfrtb.GetText());
-                        sw.Close();
+                        using (StreamWriter sw = new StreamWriter(currentFile))
+                        {
+                            sw.Write(wpfrtb.GetText());
+                        }
                     }
 
                     wpfrtb.modified = false;
@@ -167,6 +168,7 @@ namespace BelraFen
         /// </summary>
         private bool doSaveAs()
         {
+            bool restartSharing = false;
             try
             {
                 SaveFileDialog1.Title = GlobalStrings.Dialog_SaveDocument_Title;
@@ -175,17 +177,16 @@ namespace BelraFen
                 string extensionFilename = "rtf";
                 if (!String.IsNullOrWhiteSpace(currentFile))
                 {
-                    extensionFilename = System.IO.Path.GetExtension(currentFile).Substring(1);
+                    extensionFilename = System.IO.Path.GetExtension(currentFile).TrimStart('.');
                 }
 
                 SaveFileDialog1.Filter = GlobalStrings.Dialog_SaveDocument_Filter;
                 SaveFileDialog1.DefaultExt = extensionFilename;
                 SaveFileDialog1.FilterIndex = 1;
-                bool restartSharing = false;
                 if (System.Windows.Forms.DialogResult.OK == SaveFileDialog1.ShowDialog())
                 {
                     // Sharing is stopped only after the user confirms, and is restarted on every
-                    // return path below.
+                    // return path below, and by the catch when the write fails.
                     if (isRunning) // stop and start
                     {
                         SharingStop();
@@ -213,9 +214,10 @@ namespace BelraFen
                     }
                     else
                     {
-                        StreamWriter sw = new StreamWriter(SaveFileDialog1.FileName);
-                        sw.Write(wpfrtb.GetText());
-                        sw.Close();
+                        using (StreamWriter sw = new StreamWriter(SaveFileDialog1.FileName))
+                        {
+                            sw.Write(wpfrtb.GetText());
+                        }
                     }
 
                     // currentFile changes only after a successful write, so a failed save keeps
@@ -240,6 +242,10 @@ namespace BelraFen
             }
             catch (Exception e)
             {
+                if (restartSharing)
+                {
+                    SharingStart();
+                }
                 System.Windows.Forms.MessageBox.Show(e.Message.ToString(), GlobalStrings.Exception_Error);
             }
             return false;
@@ -756,6 +762,8 @@ namespace BelraFen
 
         public void showMessageBalloon(Message message)
         {
+            // The tray icon is shared, so its handler is removed before it is added again.
+            if (item != null) item.BalloonTipClicked -= NotifyIcon_BalloonTipClicked;
             showBaloon(
                 string.Format(GlobalStrings.MessageBalloon_Title, message.author), 
                 message.text)

@@ -1623,6 +1623,7 @@ namespace BelraFen {
             this.tbrItalic.Margin = new System.Windows.Forms.Padding(1, 1, 1, 2);
             this.tbrItalic.Name = "tbrItalic";
             this.tbrItalic.Tag = "2";
+            this.tbrItalic.Click += new System.EventHandler(this.menuInlineItalic_Click);
             // 
             // tbrFontColor
             // 

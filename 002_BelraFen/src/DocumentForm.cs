@@ -93,17 +93,14 @@ namespace BelraFen
 				f_stitles = autosaveSubsFile_2;
 				f_text = autosaveTxtFile_2;
 			}
-			// The text file is written only when the editor reports changes. The marker is still
-			// switched to this pair, so after a tick with no edits it can point to a text file
-			// that is older than the other pair's or does not exist; loading then skips the text.
-			if (wpfrtb.modified)
+			// The text file is written on every tick, like the subtitles, because the marker is
+			// switched to this pair: a pair skipped while the editor reported no changes would
+			// hold older text than the other pair, or none.
+			// lastText is also updated under _syncLock elsewhere, so the snapshot is read
+			// under the same lock to avoid writing a half-updated value.
+			lock (_syncLock)
 			{
-				// lastText is also updated under _syncLock elsewhere, so the snapshot is read
-				// under the same lock to avoid writing a half-updated value.
-				lock (_syncLock)
-				{
-					File.WriteAllText(Utils.pathTemp + f_text, lastText.text);
-				}
+				File.WriteAllText(Utils.pathTemp + f_text, lastText.text);
 			}
 			// Subtitles are saved on every tick, whether or not the text changed.
 			scriptedPlayerForm.SaveSrt(Utils.pathTemp + f_stitles, true);
@@ -299,9 +296,8 @@ namespace BelraFen
 			autosaveTimer.Tick += new EventHandler(autosaveTimer_Tick);
 			autosaveTimer.Enabled = true;
 
-			// Read from the working directory, not the executable's folder, so startup throws if
-			// the process is launched from elsewhere and the file is absent.
-			autoText = File.ReadAllText(Path.Combine(Environment.CurrentDirectory, @"Resources\text.txt"));
+			// Read from the executable's folder, so a start from another working directory finds it.
+			autoText = File.ReadAllText(Path.Combine(Application.StartupPath, @"Resources\text.txt"));
             presentationScreen = new PresentationScreenForm(this);
 			formatProfilesForm = new FormatProfilesForm(this);
             marginsRtbDocForm = new MarginsForm();

@@ -28,7 +28,7 @@ namespace BelraFen
 
         /// <summary>
         /// Emits only the CSS properties that differ from the previous word; a null previous word
-        /// emits all of them. Font size is written with "%", so 12 gives "font-size: 12%; ".
+        /// emits all of them. Font size is written in points, so 12 gives "font-size: 12pt; ".
         /// </summary>
         public string cssStyle(DocumentWord differs)
         {
@@ -37,7 +37,7 @@ namespace BelraFen
             if (differs == null || underline != differs.underline)
                 result += "text-decoration: " + (underline ? "underline" : "none") + "; ";
             if (differs == null || fontSize != differs.fontSize)
-                result += "font-size: " + fontSize + "%; ";
+                result += "font-size: " + fontSize + "pt; ";
             if (differs == null || fontFamily != differs.fontFamily)
                 result += "font-family: " + fontFamily + "; ";
             if (differs == null || bold != differs.bold)

@@ -56,6 +56,8 @@ namespace BelraFen {
 					} else {
 						SendMessage(Handle, WM_VSCROLL, (IntPtr)SB_LINEUP, IntPtr.Zero);
 					}
+					// Handled keeps the control's own wheel scrolling from adding more lines.
+					if (e is HandledMouseEventArgs handled) handled.Handled = true;
 				} catch {}
 			}
 
@@ -150,8 +152,9 @@ namespace BelraFen {
             /// Set inner margin of RichTextBox
             /// </summary>
             public void SetInnerMargins(int left, int top, int right, int bottom) {
-                //Get current formatting rectangle
-                var rc = GetFormattingRect();
+                //The margins are taken from the client area, so setting them again does not shrink
+                //the text area further
+                var rc = ClientRectangle;
 
                 //Set new size --> x,y=upper left corner
                 var rc2 = new Rectangle(left, top, rc.Width - left - right, rc.Height - top - bottom);

@@ -68,7 +68,8 @@ namespace BelraFen
 
         static private void Application_ApplicationExit(object sender, EventArgs e)
         {
-            LoadSaveAppSettings(false);
+            if (!LoadSaveAppSettings(false))
+                MessageBox.Show(JSUtilities.Utils.pathSettings, GlobalStrings.Exception_FileSaveError);
         }
         static private void Application_ThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)
         {
@@ -122,13 +123,13 @@ namespace BelraFen
                 if(!videoServer.IsRunning)
                 {
                     videoServer.Start(settings.VideoStreamingPort);
-                    settings.VideoStreaming = true;
                 }
+                settings.VideoStreaming = true;
             }
             else
             {
                 // Stopping disconnects clients and clears the VideoStreaming flag. IsRunning is
-                // not changed here, so a later start may skip Start.
+                // not changed here, so a later start skips Start and only sets the flag again.
                 if (videoServer != null)
                 {
                     videoServer.Interval = 500000; 
@@ -508,12 +509,12 @@ namespace BelraFen
         }
 
         /// <summary>
-        /// Empty group, key or value is never written. A value cleared to "" therefore leaves the
-        /// previous entry in the file.
+        /// Empty group or key is never written. A value cleared to "" is written as empty, so it
+        /// loads as the item's default.
         /// </summary>
         public static void SettingsSetItem(string setGroup, string setItem, string variable)
         {
-            if (setGroup != "" && setItem != "" && variable != "")
+            if (setGroup != "" && setItem != "")
                 inidata[setGroup][setItem] = variable;
         }
         /// <summary>
@@ -548,9 +549,9 @@ namespace BelraFen
             string item = "";
             bool ret = true;
             item = inidata[setGroup][setItem];
-            if (item == null || item == "") { inidata[setGroup][setItem] = init.ToString(); ret = false; }
-            // int.Parse throws on text that is not a number. That ends the whole load through the
-            // outer catch.
+            // Text that is not a number is replaced by the default, like a missing entry, so one
+            // bad entry does not end the whole load.
+            if (item == null || !int.TryParse(item, out _)) { inidata[setGroup][setItem] = init.ToString(); ret = false; }
             variable = int.Parse(inidata[setGroup][setItem]);
             return ret;
         }
@@ -559,7 +560,7 @@ namespace BelraFen
             string item = "";
             bool ret = true;
             item = inidata[setGroup][setItem];
-            if (item == null || item == "") { inidata[setGroup][setItem] = init.ToString(); ret = false; }
+            if (item == null || !float.TryParse(item.Replace(',', '.'), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out _)) { inidata[setGroup][setItem] = init.ToString(); ret = false; }
             // Commas become dots and invariant parsing is used, so "1,5" and "1.5" both load as
             // 1.5 whatever the culture.
             variable = float.Parse(inidata[setGroup][setItem].Replace(',','.'),CultureInfo.InvariantCulture);
@@ -581,8 +582,9 @@ namespace BelraFen
             item = inidata[setGroup][setItem];
             if (item == null || item == "") { inidata[setGroup][setItem] = ColorTranslator.ToHtml(init); ret = false; }
             // Reads the HTML form written by ColorTranslator.ToHtml, such as "#FF0000" or a colour
-            // name. Bad text throws.
-            variable = ColorTranslator.FromHtml(inidata[setGroup][setItem]);
+            // name. Bad text is replaced by the default.
+            try { variable = ColorTranslator.FromHtml(inidata[setGroup][setItem]); }
+            catch { inidata[setGroup][setItem] = ColorTranslator.ToHtml(init); variable = init; ret = false; }
             return ret;
         }
         private static bool SettingsPointItem(string setGroup, string setItem, Point init, ref Point variable)
@@ -592,9 +594,13 @@ namespace BelraFen
             item = inidata[setGroup][setItem];
             if (item == null || item == "") { inidata[setGroup][setItem] = init.ToCustomString(); ret = false; }
             // The WPF Point parser accepts "x,y" or "x y". Convert.ToInt32 rounds halves to even,
-            // so 2.5 becomes 2.
-            System.Windows.Point p = System.Windows.Point.Parse(inidata[setGroup][setItem]);
-            variable = new Point(Convert.ToInt32(p.X), Convert.ToInt32(p.Y));
+            // so 2.5 becomes 2. Bad text is replaced by the default.
+            try
+            {
+                System.Windows.Point p = System.Windows.Point.Parse(inidata[setGroup][setItem]);
+                variable = new Point(Convert.ToInt32(p.X), Convert.ToInt32(p.Y));
+            }
+            catch { inidata[setGroup][setItem] = init.ToCustomString(); variable = init; ret = false; }
             return ret;
         }
         private static bool SettingsSizeItem(string setGroup, string setItem, Size init, ref Size variable)
@@ -603,10 +609,14 @@ namespace BelraFen
             bool ret = true;
             item = inidata[setGroup][setItem];
             if (item == null || item == "") { inidata[setGroup][setItem] = init.ToCustomString(); ret = false; }
-            System.Windows.Point p = System.Windows.Point.Parse(inidata[setGroup][setItem]);
             // The size is stored in the same two-number form as a point. Its X and Y become width
-            // and height.
-            variable = new Size(new Point(Convert.ToInt32(p.X), Convert.ToInt32(p.Y)));
+            // and height. Bad text is replaced by the default.
+            try
+            {
+                System.Windows.Point p = System.Windows.Point.Parse(inidata[setGroup][setItem]);
+                variable = new Size(new Point(Convert.ToInt32(p.X), Convert.ToInt32(p.Y)));
+            }
+            catch { inidata[setGroup][setItem] = init.ToCustomString(); variable = init; ret = false; }
             return ret;
         }
         private static bool SettingsXMLListItem<T>(string setGroup, string setItem, List<T> init, ref List<T> variable)
@@ -617,7 +627,8 @@ namespace BelraFen
             // A missing list is stored as the Base64 XML of the default list, then decoded again,
             // so an empty list round-trips as empty.
             if (item == null || item == "") { inidata[setGroup][setItem] = JSUtilities.Utils.Base64Encode(init.SerializeObject()); ret = false; }
-            variable = DeserializeXML<T>(JSUtilities.Utils.Base64Decode(inidata[setGroup][setItem]));
+            try { variable = DeserializeXML<T>(JSUtilities.Utils.Base64Decode(inidata[setGroup][setItem])); }
+            catch { inidata[setGroup][setItem] = JSUtilities.Utils.Base64Encode(init.SerializeObject()); variable = init; ret = false; }
             return ret;
         }
 

@@ -174,7 +174,8 @@ namespace BelraFen
             try
             {
                 // The writer overwrites the file. An error anywhere leaves edited set, because the
-                // catch below swallows it and the flag is cleared only after the last row.
+                // flag is cleared only after the last row; the catch below reports it unless this
+                // is an autosave.
                 using (var sw = new StreamWriter(fileName))
                 {
                     foreach (DataGridViewRow row in rows)
@@ -207,7 +208,7 @@ namespace BelraFen
                             // EndOffset
                             rowStartOffset = row.Cells["EndOffset"].Value;
                             TimeSpan endOffset;
-                            if (TimeSpan.TryParse(rowStartOffset.ToString(), out endOffset))
+                            if (rowStartOffset != null && TimeSpan.TryParse(rowStartOffset.ToString(), out endOffset))
                             {
                                 item.EndOffset = endOffset;
                             }
@@ -233,8 +234,12 @@ namespace BelraFen
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                if (!autosave)
+                {
+                    MessageBox.Show(ex.Message, GlobalStrings.Exception_FileSaveError);
+                }
             }
         }
 
@@ -298,7 +303,8 @@ namespace BelraFen
         // Open script edit dialog
         private void EditSubtitles(bool newSubtitles)
         {
-            // Create new subtitle form
+            // Create new subtitle form; the one shown before is no longer needed
+            this.subEditForm?.Dispose();
             this.subEditForm = new SubEdit(subtitleItemBindingSource);
             try
             {
@@ -547,7 +553,12 @@ namespace BelraFen
                 // When user use rows it's the same as SubtitlePlayerState.Play
                 subtitleStartTime = DateTime.Now;
 
-                // With single full-row selection this is the chosen row.
+                // With single full-row selection this is the chosen row. Stop clears the
+                // selection, and without a chosen row there is nothing to jump to.
+                if (dgvSubtitles.SelectedRows.Count == 0)
+                {
+                    return;
+                }
                 currentSubtitleRowIndex = dgvSubtitles.SelectedRows[0].Index;
                 if (this.playerState == SubtitlePlayerState.Stop)
                 {
@@ -826,8 +837,9 @@ namespace BelraFen
         // Stop timers
         private void btnStop_Click(object sender, EventArgs e)
         {
-            // Does nothing unless the subtitle timer is running.
-            if (subtitleTimer.Enabled)
+            // Does nothing unless the subtitle timer is running or the player is paused (timers
+            // off).
+            if (subtitleTimer.Enabled || playerState == SubtitlePlayerState.Pause)
             {
                 // Stop timers
                 subtitleTimer.Enabled = baseTimer.Enabled = false;
@@ -1258,6 +1270,8 @@ namespace BelraFen
             dgvSubtitles.Columns[0].Width = dims.ToSize().Width + charCount;
 
             dgvSubtitles.Columns["text"].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+            font.Dispose();
+            g.Dispose();
         }
 
         private void dgvSubtitles_CellDoubleClick(object sender, DataGridViewCellEventArgs e)

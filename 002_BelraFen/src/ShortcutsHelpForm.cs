@@ -30,6 +30,8 @@ namespace BelraFen
         private string printFooter = null; 
         private string printHeader = null;
         private string printBackground = null;
+        // Set once printing has recorded and overwritten the page setup, until it is restored.
+        private bool pageSetupRecorded = false;
 
         private MyRichTextBox rtbPrint;
         private DocumentForm documentForm;
@@ -56,16 +58,16 @@ namespace BelraFen
         }
 
         /// <summary>
-        /// Puts back the page setup values recorded before printing. A null field means no value
-        /// was recorded, so that value is deleted instead. DeleteValue throws when the value does
-        /// not exist, and that exception is ignored.
+        /// Puts back the page setup values recorded before printing, if printing changed them. A
+        /// null field means the value did not exist, so that value is deleted instead.
+        /// DeleteValue throws when the value does not exist, and that exception is ignored.
         /// </summary>
         private void btnClose_Click(object sender, EventArgs e)
         {
             //restore orginal Page setup settings
             using (RegistryKey pagesetup = Registry.CurrentUser.OpenSubKey(keyName, true))
             {
-                if (pagesetup != null)
+                if (pagesetup != null && pageSetupRecorded)
                 {
                     if (printFooter != null)
                     {
@@ -111,6 +113,8 @@ namespace BelraFen
                         {
                         }
                     }
+                    printFooter = printHeader = printBackground = null;
+                    pageSetupRecorded = false;
                 }
             }
 
@@ -147,6 +151,7 @@ namespace BelraFen
             // The send-message form is constructed here only so its menu can be read.
             this.addHeader(sendMessageForm.menuStrip1.Text);
             this.addShortcutsFromMenu(sendMessageForm.menuStrip1.Items);
+            sendMessageForm.Dispose();
 
             //ScriptedPlayerForm
             this.addHeader(documentForm.scriptedPlayerForm.menuStrip1.Text);
@@ -337,6 +342,7 @@ namespace BelraFen
             }
             catch (Exception ex)
             {
+                this.btnPrint.Enabled = true;
                 MessageBox.Show(ex.Message.ToString(), GlobalStrings.Exception_Error);
             }
         }
@@ -350,26 +356,27 @@ namespace BelraFen
                 return;
             }
 
-            // Records the current values before overwriting them, so btnClose can restore them.
-            // Printing then runs with an empty header and footer and with backgrounds.
+            // Records the current values before overwriting them, so btnClose can restore them; a
+            // later print before the restore keeps the first record. Printing then runs with an
+            // empty header and footer and with backgrounds.
             using (RegistryKey pagesetup = Registry.CurrentUser.OpenSubKey(keyName, true))
             {
                 if (pagesetup != null)
                 {
                     var footer = pagesetup.GetValue("footer");
-                    if (footer != null)
+                    if (footer != null && !pageSetupRecorded)
                     {
                         printFooter = footer.ToString();
                     }
 
                     var header = pagesetup.GetValue("header");
-                    if (header != null)
+                    if (header != null && !pageSetupRecorded)
                     {
                         printHeader = header.ToString();
                     }
 
                     var bgr = pagesetup.GetValue("Print_Background");
-                    if (bgr != null)
+                    if (bgr != null && !pageSetupRecorded)
                     {
                         printBackground = bgr.ToString();
                     }
@@ -377,6 +384,7 @@ namespace BelraFen
                     pagesetup.SetValue("footer", string.Empty);
                     pagesetup.SetValue("header", string.Empty);
                     pagesetup.SetValue("Print_Background", "yes");
+                    pageSetupRecorded = true;
                 }
             }
 
@@ -396,7 +404,8 @@ namespace BelraFen
 
             float heightPage = 0;
             float heightPagePlus = 0;
-            Graphics g = Graphics.FromImage(new Bitmap(1, 1));
+            Bitmap bitmap = new Bitmap(1, 1);
+            Graphics g = Graphics.FromImage(bitmap);
 
             this.rtbPrint.Clear();
 
@@ -549,14 +558,21 @@ namespace BelraFen
             this.rtbPrint.Rtf = this.rtbPrint.Rtf.Replace("\\b0\\fs17 ", string.Empty);
 
             this.checkPrint = 0;
+            g.Dispose();
+            bitmap.Dispose();
         }
 
         /// <summary>
         /// A user close hides the form and cancels closing, so the instance and its filled grid are
-        /// kept for the next showing.
+        /// kept for the next showing. However the form closes, a page setup changed by printing is
+        /// restored through btnClose_Click; its own Close finds nothing left to restore.
         /// </summary>
         private void ShortcutsHelpForm_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (pageSetupRecorded)
+            {
+                btnClose_Click(sender, e);
+            }
             if (e.CloseReason == CloseReason.UserClosing)
             {
                 this.Hide();

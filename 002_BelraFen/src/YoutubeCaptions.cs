@@ -149,9 +149,10 @@ namespace BelraFen
 
                         // Appends to a URL that already has a query string. For example, seq=3 is
                         // added after the existing parameters.
-                        var uri = YoutubeCaptions.baseURL?.ToString() + "&seq=" + this.lastChangeID.ToString();
+                        var uri = YoutubeCaptions.baseURL?.AbsoluteUri + "&seq=" + this.lastChangeID.ToString();
 
-                        YoutubeCaptions.client.UploadStringTaskAsync(uri, "POST", curText);
+                        // The two-argument upload posts and runs under the client's timeout.
+                        YoutubeCaptions.client.UploadStringTaskAsync(uri, curText);
                         break;
                 }
 
@@ -178,8 +179,10 @@ namespace BelraFen
         {
             var text = doc.lastText.text;
             
-            // Index of the last character. It is -1 for empty text, which resets both positions.
-            var textLength = text.Length - 1;
+            // Length of the text without the line break the editor ends it with, so it is the
+            // position where new text is typed. It is negative for empty text, which resets both
+            // positions.
+            var textLength = text.Length - Environment.NewLine.Length;
 
             curText = string.Empty;
 
@@ -265,7 +268,7 @@ namespace BelraFen
             // The body is a UTC timestamp line followed by the caption line. Line breaks inside
             // the text become spaces so that the caption stays on one line.
             curText = now.ToString("yyyy-MM-dd") + "T" + string.Format("{0:hh\\:mm\\:ss\\.fff}", now.TimeOfDay) + "\n" +
-                        curText.Replace("\r\n"," ") + "\n";
+                        curText.Replace("\r\n"," ").Replace("\n", " ") + "\n";
 
             return true;
         }

@@ -129,10 +129,11 @@ namespace BelraFen
 
                     // baseURL is expected to already hold a query string, since the parameters are
                     // joined with "&".
-                    string url = baseURL?.ToString() + "&seq=" + lastChangeID.ToString() + "&lang=" + System.Threading.Thread.CurrentThread.CurrentUICulture.Name;
+                    string url = baseURL?.AbsoluteUri + "&seq=" + lastChangeID.ToString() + "&lang=" + System.Threading.Thread.CurrentThread.CurrentUICulture.Name;
                     // Not awaited; completion and errors are handled in
-                    // Client_UploadStringCompleted.
-                    client.UploadStringTaskAsync( url, "POST", curText );
+                    // Client_UploadStringCompleted. The two-argument upload posts and runs under
+                    // the client's timeout.
+                    client.UploadStringTaskAsync( url, curText );
                 }
 
                 if ( result == null || ! result.IsSuccessStatusCode )
@@ -156,9 +157,9 @@ namespace BelraFen
         public bool GetTextForZoom( DocumentForm doc, bool force)
         {
             string text = doc.lastText.text;
-            // The last character is dropped here, so an empty box gives -1 and resets both
-            // positions below.
-            int textLength = text.Length - 1; // Padding added by RTB
+            // The line break the editor ends its text with is left out, so textLength is where new
+            // text is typed; an empty box gives a negative value and resets both positions below.
+            int textLength = text.Length - Environment.NewLine.Length; // Padding added by RTB
             curText = string.Empty;
             // Saved so a failed upload can rewind curTextPos and the same chunk is rebuilt on
             // retry.

@@ -195,8 +195,8 @@ namespace RTF
                 return null;
             }
 
-            // Style numbers of 100 or more would throw here.
-            bool[] checkedStyles = new bool[100];
+            // One flag per style number up to the largest one in the document.
+            bool[] checkedStyles = new bool[parStyles.Max(p => p.styleNum) + 1];
 
             for (int i = 0; i < parStyles.Count(); i++)
             {
@@ -254,9 +254,8 @@ namespace RTF
                     parStyleCopy.RemoveAt(i);
                 }
             }
-            // The loop stops at index 1, so a -1 style in first place is kept and can take level
-            // 1.
-            for (int i = parStyleCopy.Count - 1; i > 0; i--)
+            // Index 0 is checked too, so a -1 style in first place can't take level 1.
+            for (int i = parStyleCopy.Count - 1; i >= 0; i--)
             {
                 if (parStyleCopy[i].styleNum == -1)
                 {
@@ -332,8 +331,7 @@ namespace RTF
             if (indent > 0 && rtb.Text.Length > 0)
             {
                 rtb.SelectionStart = rtb.GetFirstCharIndexOfCurrentLine();
-                // Length minus 1 leaves the last character of the line out of the reset.
-                rtb.SelectionLength = rtb.Lines[rtb.GetLineFromCharIndex(rtb.SelectionStart)].Length - 1;
+                rtb.SelectionLength = rtb.Lines[rtb.GetLineFromCharIndex(rtb.SelectionStart)].Length;
 
                 CHARFORMAT2 format = new CHARFORMAT2();
                 format.cbSize = Marshal.SizeOf(format);
@@ -375,9 +373,9 @@ namespace RTF
                     {
                         rtb.SelectionStart = fmt.startIndex + 1;
                         rtb.SelectionLength = fmt.length - 1;
-                        // The font size of the current selection minus 2 is truncated to a whole
-                        // number when it is cast.
-                        SendMessage(rtb.Handle, EM_SETFONTSIZE, (IntPtr)(long)(rtb.SelectionFont.Size - 2f), IntPtr.Zero);
+                        // EM_SETFONTSIZE takes the change in points, so -2 makes the selection 2
+                        // points smaller.
+                        SendMessage(rtb.Handle, EM_SETFONTSIZE, (IntPtr)(-2), IntPtr.Zero);
                     }
                 }
             }
@@ -393,8 +391,9 @@ namespace RTF
             rtb.Rtf = srcRtb.Rtf;
 
             // Only the style at the current selection of the source box is checked; if it is bold,
-            // bold is cleared from the whole copy, so bold survives only as shadow.
-            if (srcRtb.SelectionFont.Bold)
+            // bold is cleared from the whole copy, so bold survives only as shadow. A selection
+            // in several fonts has no SelectionFont and counts as not bold.
+            if (srcRtb.SelectionFont != null && srcRtb.SelectionFont.Bold)
             {
                 rtb.SelectAll();
                 CHARFORMAT2 cf = new CHARFORMAT2();
@@ -514,6 +513,7 @@ namespace RTF
             // The header names a placeholder font in every font table entry; here all of them take
             // the editor's current font name.
             StringBuilder res = t.Replace("Arial Nova Cond", rtb.Font.Name);
+            rtb.Dispose();
 
             StringBuilder bb = new StringBuilder();
 
@@ -556,9 +556,14 @@ namespace RTF
                         // обработка lang2077 и т.д.
                         if (i + 5 < res.Length && res[i + 2] == 'a' && res[i + 3] == 'n' && res[i + 4] == 'g')
                         {
-                            // Skips "\lang" and then its digits, dropping the whole control word;
-                            // for example "\lang1029\f0" becomes "\f0".
+                            // Skips "\lang", any letters after it (as in \langfe or \langnp) and
+                            // then its digits, dropping the whole control word; for example
+                            // "\lang1029\f0" becomes "\f0".
                             i += 5;
+                            while (Char.IsLetter(res[i]))
+                            {
+                                i++;
+                            }
                             while (Char.IsDigit(res[i]))
                             {
                                 i++;

@@ -37,10 +37,10 @@ namespace BelraFen.SRT
         }
         public string getSRTLine(bool windowsLinebreaks)
         {
-            // Only whole seconds are written. Milliseconds are dropped and Hours leaves out whole
-            // days, so 1:02:03.750 gives 01:02:03.
-            string start = string.Format("{0:D2}:{1:D2}:{2:D2}", StartOffset.Hours, StartOffset.Minutes, StartOffset.Seconds);
-            string end = string.Format("{0:D2}:{1:D2}:{2:D2}", EndOffset.Hours, EndOffset.Minutes, EndOffset.Seconds);
+            // SRT times carry milliseconds after a comma. Hours leaves out whole days, so
+            // 1:02:03.750 gives 01:02:03,750.
+            string start = string.Format("{0:D2}:{1:D2}:{2:D2},{3:D3}", StartOffset.Hours, StartOffset.Minutes, StartOffset.Seconds, StartOffset.Milliseconds);
+            string end = string.Format("{0:D2}:{1:D2}:{2:D2},{3:D3}", EndOffset.Hours, EndOffset.Minutes, EndOffset.Seconds, EndOffset.Milliseconds);
             // The flag chooses the line breaks. Each block ends with one break after the text, and
             // no blank separator line is added here.
             if (windowsLinebreaks)
