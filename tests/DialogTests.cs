@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using BelraFen;
 using Xunit;
@@ -22,6 +23,41 @@ public class DialogTests
             Assert.Equal(DialogResult.OK, result);
             Assert.Equal(640, shownWidth);
             Assert.Equal(new[] { 640, 200, 8, 5 }, new[] { form.videoWidth, form.videoHeight, form.videoMargin, form.videoLines });
+        }
+    }
+
+    /// <summary>Shows the form modally, acts on it once it is on screen, and fails on what the act throws.</summary>
+    static void ShowAgain(Form form, Action act)
+    {
+        Exception error = null;
+        EventHandler shown = null;
+        shown = (s, e) =>
+        {
+            if (!form.Visible) return;
+            form.VisibleChanged -= shown;
+            form.BeginInvoke((Action)(() => { try { act(); } catch (Exception ex) { error = ex; form.Hide(); } }));
+        };
+        form.VisibleChanged += shown;
+        form.ShowDialog();
+        Assert.Null(error);
+    }
+
+    [Fact]
+    public void MarginsForm_OKTakesTheBoxes_BadTextChangesNothing_EachShowingStartsFromTheMargins()
+    {
+        using (var form = new MarginsForm { left = 1, top = 2, right = 3, bottom = 4 })
+        {
+            TextBox box(string name) => LocalStandIns.Find<TextBox>(form, name);
+            ShowAgain(form, () => { box("txtMarginLeft").Text = "10"; LocalStandIns.Find<Button>(form, "btnOK").PerformClick(); });
+            Assert.Equal(new[] { 10, 2, 3, 4 }, new[] { form.left, form.top, form.right, form.bottom });
+
+            ShowAgain(form, () => { box("txtMarginLeft").Text = "20"; box("txtMarginTop").Text = ""; LocalStandIns.Find<Button>(form, "btnOK").PerformClick(); });
+            Assert.Equal(new[] { 10, 2, 3, 4 }, new[] { form.left, form.top, form.right, form.bottom });
+
+            form.right = 30;
+            string shownLeft = null, shownRight = null;
+            ShowAgain(form, () => { shownLeft = box("txtMarginLeft").Text; shownRight = box("txtMarginRight").Text; LocalStandIns.Find<Button>(form, "btnCancel").PerformClick(); });
+            Assert.Equal(new[] { "10", "30" }, new[] { shownLeft, shownRight });
         }
     }
 }

@@ -145,4 +145,24 @@ public class SharingTests
         Assert.Equal("{}", parser.getJsonForRevNew(null, 4));
         Assert.Contains("\"version\":3", parser.getJsonForRevNew(null, 3));
     }
+
+    [Fact]
+    public void Parser_AFormatChangeWithTheSameTextIsRecordedOnce()
+    {
+        var parser = new DocumentParser();
+        var changes = (List<DocChangeInfo>)typeof(DocumentParser).GetField("changesNew", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(parser);
+        changes.Add(new DocChangeInfo(1, "Report"));
+        WpfTextInfo text = TextInfo("Bold\n");
+        parser.FindChangesInText(text, text.paragraphs, text.parStarts);
+
+        text.updateFormat = true;
+        text.docFormats.Add(new DocFormatInfo { start = 0, end = 4, formats = new List<string> { "bold" } });
+        parser.FindChangesInText(text, text.paragraphs, text.parStarts);
+
+        bool isLast = false;
+        DocTextUpdate update = Assert.Single(parser.GetDataForTelrafenOnline(3, ref isLast).updates);
+        Assert.Equal("format", update.type);
+        Assert.Equal(new[] { 0, 4 }, new[] { update.start, update.end });
+        Assert.False(text.updateFormat);
+    }
 }

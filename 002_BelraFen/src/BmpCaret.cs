@@ -13,6 +13,8 @@ namespace BelraFen
         const int WM_PAINT = 0xf ;
 
         Bitmap caretbmp ;
+        // GDI handle of caretbmp, made once per CreateCaret and reused on every message.
+        IntPtr caretHbitmap ;
 
         /// <summary>
         /// Constructor.
@@ -34,6 +36,9 @@ namespace BelraFen
         [DllImport ("User32.dll")]
         static extern bool ShowCaret(IntPtr hWnd) ;
 
+        [DllImport ("gdi32.dll")]
+        static extern bool DeleteObject(IntPtr hObject) ;
+
         public Color color=Color.White;
         public void CreateCaret (int fontSize)
         {
@@ -43,10 +48,15 @@ namespace BelraFen
             int width = 1;
             if (fontSize > 20)
                 width = 2;
+            caretbmp?.Dispose();
             caretbmp = new Bitmap(width, height) ;
            
             // The colour is read only here, so changing it takes effect on the next call.
-            Graphics.FromImage(caretbmp).Clear(color);
+            using (Graphics g = Graphics.FromImage(caretbmp))
+                g.Clear(color);
+            if (caretHbitmap != IntPtr.Zero)
+                DeleteObject(caretHbitmap);
+            caretHbitmap = caretbmp.GetHbitmap();
         } 
 
         protected override void WndProc(ref Message m)
@@ -59,7 +69,7 @@ namespace BelraFen
             {
                 // With a bitmap handle given, the caret takes the bitmap's own size, so the zero
                 // width and height are ignored.
-                CreateCaret (Handle, caretbmp.GetHbitmap(), 0, 0);
+                CreateCaret (Handle, caretHbitmap, 0, 0);
                 ShowCaret (Handle);            
             }
         }

@@ -75,6 +75,7 @@ namespace BelraFen
             // The dialog is modal, and the create dialog adds to the binding source itself before
             // this returns.
             f.ShowDialog();
+            f.Dispose();
         }
 
         private void btnRemove_Click(object sender, EventArgs e)
@@ -93,6 +94,7 @@ namespace BelraFen
                 FormatProfilCreateForm f = new FormatProfilCreateForm(this, lstFormatProfil.SelectedItem as FormatProfil);
 
                 f.ShowDialog();
+                f.Dispose();
             }
         }
 

@@ -6,7 +6,8 @@ namespace BelraFen
 {
     /// <summary>
     /// The caller sets the four margins, shows the form, then reads them back. Its own buttons and
-    /// keys only hide it. Load runs on first show only, so later shows keep the boxes' last text.
+    /// keys only hide it. The boxes are filled from the margins whenever the form is shown or
+    /// hidden, so each showing starts from the current margins.
     /// </summary>
     public class MarginsForm : Form
     {
@@ -56,12 +57,16 @@ namespace BelraFen
 
         private void SetNewValues()
         {
-            // int.Parse throws on empty or non-numeric text, and nothing here catches it. Fields
-            // are set in order, so a failure on top leaves left and right already updated.
-            left = int.Parse(this.txtMarginLeft.Text);
-            right = int.Parse(this.txtMarginRight.Text);
-            top = int.Parse(this.txtMarginTop.Text);
-            bottom = int.Parse(this.txtMarginBottom.Text);
+            // Empty or non-numeric text in any box leaves all four margins as they were.
+            int newLeft, newRight, newTop, newBottom;
+            if (int.TryParse(this.txtMarginLeft.Text, out newLeft) && int.TryParse(this.txtMarginRight.Text, out newRight) &&
+                int.TryParse(this.txtMarginTop.Text, out newTop) && int.TryParse(this.txtMarginBottom.Text, out newBottom))
+            {
+                left = newLeft;
+                right = newRight;
+                top = newTop;
+                bottom = newBottom;
+            }
         }
 
         /// <summary>
@@ -189,7 +194,7 @@ namespace BelraFen
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "MarginsForm";
-            this.Load += new System.EventHandler(this.MarginsForm_Load);
+            this.VisibleChanged += new System.EventHandler(this.MarginsForm_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
 

@@ -94,6 +94,7 @@ namespace BelraFen
                         // Width and height minus 1 keep the right and bottom edges inside the
                         // item, since DrawRectangle covers one pixel more than its size.
                         e.Graphics.DrawRectangle(p, bounds.Top, bounds.Left, bounds.Width - 1, bounds.Height - 1);
+                        p.Dispose();
                     }
                 }
                 else

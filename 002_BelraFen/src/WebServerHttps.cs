@@ -65,9 +65,14 @@ namespace BelraFen {
         
         public void HttpListenerCallback(IAsyncResult result) {
             HttpListener listener = (HttpListener)result.AsyncState;
-            // After Stop, EndGetContext throws on the pending request; that exception is not
-            // caught here.
-            HttpListenerContext context = listener.EndGetContext(result);
+            // After Stop, EndGetContext throws on the pending request; there is nothing left to
+            // answer then.
+            HttpListenerContext context;
+            try {
+                context = listener.EndGetContext(result);
+            } catch (Exception) {
+                return;
+            }
             byte[] buffer = System.Text.Encoding.UTF8.GetBytes(askFor.webServerResponse(context.Request.Url.LocalPath));
             // A responce has been recived.
             context.Response.StatusCode = (int)HttpStatusCode.OK;

@@ -369,10 +369,11 @@ namespace WpfRichTextBox
         {
             TextRange range = new TextRange(rtbPresent.Document.ContentStart, rtbPresent.Document.ContentEnd);
             // FileMode.Create overwrites an existing file.
-            System.IO.FileStream fStream = new System.IO.FileStream(filePath, System.IO.FileMode.Create);
-            // This saves plain text only. Formatting is lost.
-            range.Save(fStream, DataFormats.Text);
-            fStream.Close();
+            using (System.IO.FileStream fStream = new System.IO.FileStream(filePath, System.IO.FileMode.Create))
+            {
+                // This saves plain text only. Formatting is lost.
+                range.Save(fStream, DataFormats.Text);
+            }
 
             // This is reached only if the save did not throw, so a failed save leaves modified
             // true.
@@ -382,9 +383,10 @@ namespace WpfRichTextBox
         public void SaveRtf(string filePath)
         {
             TextRange range = new TextRange(rtbPresent.Document.ContentStart, rtbPresent.Document.ContentEnd);
-            System.IO.FileStream fStream = new System.IO.FileStream(filePath, System.IO.FileMode.Create);
-            range.Save(fStream, DataFormats.Rtf);
-            fStream.Close();
+            using (System.IO.FileStream fStream = new System.IO.FileStream(filePath, System.IO.FileMode.Create))
+            {
+                range.Save(fStream, DataFormats.Rtf);
+            }
 
             modified = false;
         }

@@ -57,6 +57,7 @@ namespace BelraFen.Components
 
                 SizeF size = new SizeF();
                 size = g.MeasureString("1", this.DataGridView.Font);
+                g.Dispose();
 
                 // The cast applies before the multiplication: a line measured at 15.6 px becomes
                 // 15, giving 60 px for four lines.

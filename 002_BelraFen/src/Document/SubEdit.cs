@@ -105,6 +105,7 @@ namespace BelraFen.Document
 			this.dgvSubtitles.Columns["endOffset"].Width = sizeF.ToSize().Width + this.cellOffset;
 			sizeF = g.MeasureString("000", this.dgvSubtitles.Font);
 			this.dgvSubtitles.Columns["ID"].Width = sizeF.ToSize().Width + this.cellOffset;
+			g.Dispose();
 			this.dgvSubtitles.Columns["Text"].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
 			for (int i = 0; i < this.dgvSubtitles.Rows.Count; i++)
 			{
