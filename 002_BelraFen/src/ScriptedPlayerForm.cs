@@ -545,6 +545,12 @@ namespace BelraFen
             // If is manual row get time index as pause time
             if (manualRow)
             {
+                // Stop clears the selection, and without a chosen row there is nothing to jump to.
+                if (dgvSubtitles.SelectedRows.Count == 0)
+                {
+                    return;
+                }
+
                 // The state set in this block is one step behind the wanted result, because the
                 // switch below acts on it. Stop becomes Play, and the switch then pauses at the
                 // chosen row. Pause stays Pause and Play becomes Pause, and the switch resumes
@@ -553,12 +559,7 @@ namespace BelraFen
                 // When user use rows it's the same as SubtitlePlayerState.Play
                 subtitleStartTime = DateTime.Now;
 
-                // With single full-row selection this is the chosen row. Stop clears the
-                // selection, and without a chosen row there is nothing to jump to.
-                if (dgvSubtitles.SelectedRows.Count == 0)
-                {
-                    return;
-                }
+                // With single full-row selection this is the chosen row.
                 currentSubtitleRowIndex = dgvSubtitles.SelectedRows[0].Index;
                 if (this.playerState == SubtitlePlayerState.Stop)
                 {
