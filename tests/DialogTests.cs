@@ -1,4 +1,3 @@
-using System;
 using System.Windows.Forms;
 using BelraFen;
 using Xunit;
@@ -26,32 +25,16 @@ public class DialogTests
         }
     }
 
-    /// <summary>Shows the form modally, acts on it once it is on screen, and fails on what the act throws.</summary>
-    static void ShowAgain(Form form, Action act)
-    {
-        Exception error = null;
-        EventHandler shown = null;
-        shown = (s, e) =>
-        {
-            if (!form.Visible) return;
-            form.VisibleChanged -= shown;
-            form.BeginInvoke((Action)(() => { try { act(); } catch (Exception ex) { error = ex; form.Hide(); } }));
-        };
-        form.VisibleChanged += shown;
-        form.ShowDialog();
-        Assert.Null(error);
-    }
-
     [Fact]
     public void MarginsForm_OKTakesTheBoxes_BadTextChangesNothing()
     {
         using (var form = new MarginsForm { left = 1, top = 2, right = 3, bottom = 4 })
         {
             TextBox box(string name) => LocalStandIns.Find<TextBox>(form, name);
-            ShowAgain(form, () => { box("txtMarginLeft").Text = "10"; LocalStandIns.Find<Button>(form, "btnOK").PerformClick(); });
+            LocalStandIns.ShowDialog(form, () => { box("txtMarginLeft").Text = "10"; LocalStandIns.Find<Button>(form, "btnOK").PerformClick(); });
             Assert.Equal(new[] { 10, 2, 3, 4 }, new[] { form.left, form.top, form.right, form.bottom });
 
-            ShowAgain(form, () => { box("txtMarginLeft").Text = "20"; box("txtMarginTop").Text = ""; LocalStandIns.Find<Button>(form, "btnOK").PerformClick(); });
+            LocalStandIns.ShowDialog(form, () => { box("txtMarginLeft").Text = "20"; box("txtMarginTop").Text = ""; LocalStandIns.Find<Button>(form, "btnOK").PerformClick(); });
             Assert.Equal(new[] { 10, 2, 3, 4 }, new[] { form.left, form.top, form.right, form.bottom });
         }
     }

@@ -52,11 +52,24 @@ static class LocalStandIns
         Assert.True(done());
     }
 
-    /// <summary>Shows the form modally and acts on it once it is on screen.</summary>
+    /// <summary>
+    /// Shows the form modally and acts on it once it is on screen, each time it is shown; what
+    /// the act throws fails the test.
+    /// </summary>
     public static DialogResult ShowDialog(Form form, Action act)
     {
-        form.Shown += (s, e) => act();
-        return form.ShowDialog();
+        Exception error = null;
+        EventHandler shown = null;
+        shown = (s, e) =>
+        {
+            if (!form.Visible) return;
+            form.VisibleChanged -= shown;
+            form.BeginInvoke((Action)(() => { try { act(); } catch (Exception ex) { error = ex; form.Hide(); } }));
+        };
+        form.VisibleChanged += shown;
+        DialogResult result = form.ShowDialog();
+        Assert.Null(error);
+        return result;
     }
 
     public static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true)[0];
