@@ -363,22 +363,25 @@ namespace BelraFen
             {
                 if (pagesetup != null)
                 {
-                    var footer = pagesetup.GetValue("footer");
-                    if (footer != null && !pageSetupRecorded)
+                    if (!pageSetupRecorded)
                     {
-                        printFooter = footer.ToString();
-                    }
+                        var footer = pagesetup.GetValue("footer");
+                        if (footer != null)
+                        {
+                            printFooter = footer.ToString();
+                        }
 
-                    var header = pagesetup.GetValue("header");
-                    if (header != null && !pageSetupRecorded)
-                    {
-                        printHeader = header.ToString();
-                    }
+                        var header = pagesetup.GetValue("header");
+                        if (header != null)
+                        {
+                            printHeader = header.ToString();
+                        }
 
-                    var bgr = pagesetup.GetValue("Print_Background");
-                    if (bgr != null && !pageSetupRecorded)
-                    {
-                        printBackground = bgr.ToString();
+                        var bgr = pagesetup.GetValue("Print_Background");
+                        if (bgr != null)
+                        {
+                            printBackground = bgr.ToString();
+                        }
                     }
 
                     pagesetup.SetValue("footer", string.Empty);
