@@ -56,7 +56,7 @@ public class OnlineTests
         Assert.Equal(2, offer.LastChange);
     }
 
-    // Declined (DF4 OnTextFromServer "No"): the server takes the local text. Accepted ("Yes"):
+    // Declined (DocumentForm.OnTextFromServer "No"): the server takes the local text. Accepted ("Yes"):
     // the server keeps its text, and the editor's load of it (the change after skipChange) is not sent.
     [Theory]
     [InlineData(false, "c2", "Mine!")]

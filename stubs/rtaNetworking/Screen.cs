@@ -1,5 +1,5 @@
 // Stand-in for the outside "rtaNetworking.Streaming" library, its Screen class (Settings, NewText
-// as Program.cs and DocumentForm.2.cs call them): it draws the last lines of the latest text into
+// as Program.cs and DocumentForm.Handlers.cs call them): it draws the last lines of the latest text into
 // the frames that ImageStreamingServer sends.
 using System;
 using System.Collections.Generic;

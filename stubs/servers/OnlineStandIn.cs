@@ -1,5 +1,5 @@
 // Stand-in for the vendor's online caption server (TelrafenOnline client, BelraFen's
-// 002_BelraFen/src/TelrafenOnline.cs). It answers the client's POSTs under /online/ with the JSON
+// BelraFen/TelrafenOnline.cs). It answers the client's POSTs under /online/ with the JSON
 // shapes of interface.cs and keeps accounts, rooms, the channels' documents and their changes in
 // memory (static, so every Router.Start shares one server). Accounts: writer@example.com / secret,
 // second@example.com / secret2.
