@@ -874,7 +874,7 @@ namespace BelraFen
         {
             try
             {
-                wpfrtb.SetLineSpaing(Program.settings.LineSpacing);
+                wpfrtb.SetLineSpacing(Program.settings.LineSpacing);
                 wpfrtb.SetFontDoc(Program.settings.FontFamily, Program.settings.FontSize, Program.settings.FontBold);
             }
             catch (Exception e) {
@@ -897,7 +897,7 @@ namespace BelraFen
         {
             try
             {
-                wpfrtb.SetLineSpaing(linespacing);
+                wpfrtb.SetLineSpacing(linespacing);
                 updateUILinespacing();
             }
             catch (Exception e)

@@ -573,7 +573,7 @@ namespace WpfEditor
         /// <summary>
         /// Line height = the body font's single line height x factor.
         /// </summary>
-        public void SetLineSpaing(float factor)
+        public void SetLineSpacing(float factor)
         {
             currentSpacing = factor;
             ApplyFormat(ApplyLineHeight);
