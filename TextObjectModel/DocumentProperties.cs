@@ -12,34 +12,31 @@ namespace TextObjectModel
 
     public bool CanCopy
     {
-      get { return (_parent.GetProperty(137) == -1); }
+      get { return (_parent.GetProperty(137) == (int)tomConstants.tomTrue); }
       set
       {
         // True is sent as -1 and false as its bitwise complement, 0; the getter treats only -1 as
         // true.
-        int flag = -1; if (!value) { flag = ~flag; }
-        tomConstants e = (tomConstants)flag;
-        _parent.SetProperty(137, (int)e);
+        int flag = (int)tomConstants.tomTrue; if (!value) { flag = ~flag; }
+        _parent.SetProperty(137, flag);
       }
     }
     public bool CanRedo
     {
-      get { return (_parent.GetProperty(138) == -1); }
+      get { return (_parent.GetProperty(138) == (int)tomConstants.tomTrue); }
       set
       {
-        int flag = -1; if (!value) { flag = ~flag; }
-        tomConstants e = (tomConstants)flag;
-        _parent.SetProperty(138, (int)e);
+        int flag = (int)tomConstants.tomTrue; if (!value) { flag = ~flag; }
+        _parent.SetProperty(138, flag);
       }
     }
     public bool CanUndo
     {
-      get { return (_parent.GetProperty(139) == -1); }
+      get { return (_parent.GetProperty(139) == (int)tomConstants.tomTrue); }
       set
       {
-        int flag = -1; if (!value) { flag = ~flag; }
-        tomConstants e = (tomConstants)flag;
-        _parent.SetProperty(139, (int)e);
+        int flag = (int)tomConstants.tomTrue; if (!value) { flag = ~flag; }
+        _parent.SetProperty(139, flag);
       }
     }
 

@@ -19,11 +19,11 @@ namespace TextObjectModel
       get { return ((_parent.GetMathProperties() >> 2) & 0x00000001) != 0; }
       set
       {
-        int l_int = 0;
+        int bit = 0;
         // The value is shifted into place by hand: 0x4 is bit 2, matching the getter's shift by 2;
         // the mask and value must always move together.
-        if (value) { l_int = 0x00000004; }
-        int i = l_int; _parent.SetMathProperty(0x00000004, i);
+        if (value) { bit = 0x00000004; }
+        _parent.SetMathProperty(0x00000004, bit);
       }
     }
     public bool DispFracTeX
@@ -31,9 +31,9 @@ namespace TextObjectModel
       get { return ((_parent.GetMathProperties() >> 3) & 0x00000001) != 0; }
       set
       {
-        int l_int = 0;
-        if (value) { l_int = 0x00000008; }
-        int i = l_int; _parent.SetMathProperty(0x00000008, i);
+        int bit = 0;
+        if (value) { bit = 0x00000008; }
+        _parent.SetMathProperty(0x00000008, bit);
       }
     }
     public bool DispNaryGrow
@@ -41,9 +41,9 @@ namespace TextObjectModel
       get { return ((_parent.GetMathProperties() >> 4) & 0x00000001) != 0; }
       set
       {
-        int l_int = 0;
-        if (value) { l_int = 0x00000010; }
-        int i = l_int; _parent.SetMathProperty(0x00000010, i);
+        int bit = 0;
+        if (value) { bit = 0x00000010; }
+        _parent.SetMathProperty(0x00000010, bit);
       }
     }
     public TextObjectModel.MathDocEmptyArg DocEmptyArg
@@ -58,9 +58,9 @@ namespace TextObjectModel
       get { return ((_parent.GetMathProperties() >> 7) & 0x00000001) != 0; }
       set
       {
-        int l_int = 0;
-        if (value) { l_int = 0x00000080; }
-        int i = l_int; _parent.SetMathProperty(0x00000080, i);
+        int bit = 0;
+        if (value) { bit = 0x00000080; }
+        _parent.SetMathProperty(0x00000080, bit);
       }
     }
     public TextObjectModel.MathDocDiff DocDiff
@@ -73,9 +73,9 @@ namespace TextObjectModel
       get { return ((_parent.GetMathProperties() >> 10) & 0x00000001) != 0; }
       set
       {
-        int l_int = 0;
-        if (value) { l_int = 0x00000400; }
-        int i = l_int; _parent.SetMathProperty(0x00000400, i);
+        int bit = 0;
+        if (value) { bit = 0x00000400; }
+        _parent.SetMathProperty(0x00000400, bit);
       }
     }
     public bool DispDef
@@ -83,9 +83,9 @@ namespace TextObjectModel
       get { return ((_parent.GetMathProperties() >> 11) & 0x00000001) != 0; }
       set
       {
-        int l_int = 0;
-        if (value) { l_int = 0x00000800; }
-        int i = l_int; _parent.SetMathProperty(0x00000800, i);
+        int bit = 0;
+        if (value) { bit = 0x00000800; }
+        _parent.SetMathProperty(0x00000800, bit);
       }
     }
     public bool EnableRtl
@@ -93,9 +93,9 @@ namespace TextObjectModel
       get { return ((_parent.GetMathProperties() >> 12) & 0x00000001) != 0; }
       set
       {
-        int l_int = 0;
-        if (value) { l_int = 0x00001000; }
-        int i = l_int; _parent.SetMathProperty(0x00001000, i);
+        int bit = 0;
+        if (value) { bit = 0x00001000; }
+        _parent.SetMathProperty(0x00001000, bit);
       }
     }
     public TextObjectModel.MathBrkBin BrkBin
