@@ -45,11 +45,11 @@ namespace TextObjectModel
     public unsafe bool? SmallCaps { set { Tom.Check(_font->SetSmallCaps(ToTom(value))); } }
 
     /// <summary>Gets the underline value: style in the low 4 bits, color in bits 4 to 7.</summary>
-    public unsafe uint GetStyleLB()
+    public unsafe int GetUnderline()
     {
       int value;
       Tom.Check(_font->GetUnderline(&value));
-      return (uint)value;
+      return value;
     }
 
     /// <summary>Tells whether both fonts have the same character format.</summary>

@@ -21,9 +21,9 @@ namespace TextObjectModel
       {
         // The underline value packs style in the low 4 bits and color in bits 4 to 7; -9999999
         // means undefined and reports color 0.
-        int l_value = (int)this.GetStyleLB();
-        int i; if (l_value != -9999999) { i = (l_value >> 4) & 0xF; } else { i = 0; }
-        return (TextUnderlineColor)i;
+        int underline = this.GetUnderline();
+        int color; if (underline != -9999999) { color = (underline >> 4) & 0xF; } else { color = 0; }
+        return (TextUnderlineColor)color;
       }
     }
 
@@ -51,11 +51,7 @@ namespace TextObjectModel
 
     internal unsafe nint ComObject
     {
-      get
-      {
-        nint result = (nint)_font;
-        return result;
-      }
+      get { return (nint)_font; }
     }
 
     // Reference counted

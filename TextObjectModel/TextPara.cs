@@ -78,7 +78,7 @@ namespace TextObjectModel
       {
         // The whole list value is overwritten with the character, dropping any type or format bits
         // set before.
-        int flag = 32; if (value > flag) 
+        if (value > 32) 
           this.ListTypeInternal = value; 
         else 
           throw new ArgumentException("Bullet character must have a Unicode value greater than 32");
@@ -127,11 +127,7 @@ namespace TextObjectModel
 
     internal unsafe nint ComObject
     {
-      get
-      {
-        nint result = (nint)_para;
-        return result;
-      }
+      get { return (nint)_para; }
     }
 
     // Reference counted

@@ -65,7 +65,7 @@ namespace TextObjectModel
       {
         int value;
         // Version 2 is reported only when the range was built from the newer interface pointer.
-        if ((nint)_range2 != 0)
+        if (_range2 != null)
           value = 2;
         else
           value = 1;
@@ -75,11 +75,7 @@ namespace TextObjectModel
 
     internal unsafe nint ComObject
     {
-      get
-      {
-        nint result = (nint)_range;
-        return result;
-      }
+      get { return (nint)_range; }
     }
 
     // Reference counted

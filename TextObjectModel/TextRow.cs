@@ -72,9 +72,9 @@ namespace TextObjectModel
     /// <summary>
     /// Takes ownership of the native row reference, which the finalizer or Dispose releases.
     /// </summary>
-    internal unsafe TextRow(ITextRow* strings)
+    internal unsafe TextRow(ITextRow* row)
     {
-      _row = strings;
+      _row = row;
     }
 
     // Reference counted

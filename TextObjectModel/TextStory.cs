@@ -39,11 +39,7 @@ namespace TextObjectModel
 
     internal unsafe nint ComObject
     {
-      get
-      {
-        nint result = (nint)_story;
-        return result;
-      }
+      get { return (nint)_story; }
     }
 
     // Reference counted
