@@ -95,7 +95,7 @@ namespace WpfRichTextBox
         /// <returns></returns>
         public String GetText()
         {
-            TextRange range = new TextRange((rtbPresent.Document.ContentStart), rtbPresent.Document.ContentEnd);
+            TextRange range = new TextRange(rtbPresent.Document.ContentStart, rtbPresent.Document.ContentEnd);
             // Paragraph breaks show up as newline characters in this string.
             return range.Text;
         }
@@ -108,7 +108,7 @@ namespace WpfRichTextBox
             // The offset is counted in characters from the document start to the caret, with
             // paragraph breaks counted as newlines. It matches indexes into GetText(). It ignores
             // any selection.
-            TextRange range = new TextRange((rtbPresent.Document.ContentStart), rtbPresent.CaretPosition);
+            TextRange range = new TextRange(rtbPresent.Document.ContentStart, rtbPresent.CaretPosition);
             return range.Text.Length;
         }
 
@@ -118,8 +118,7 @@ namespace WpfRichTextBox
         public void SetBackColor(System.Drawing.Color backColor)
         {
             // Alpha is copied too, so a transparent System.Drawing colour stays transparent.
-            SolidColorBrush b = new SolidColorBrush(Color.FromArgb(backColor.A, backColor.R, backColor.G, backColor.B));
-            rtbPresent.Background = b;
+            rtbPresent.Background = new SolidColorBrush(Color.FromArgb(backColor.A, backColor.R, backColor.G, backColor.B));
         }
 
         /// <summary>
@@ -127,8 +126,7 @@ namespace WpfRichTextBox
         /// </summary>
         public void SetForeColor(System.Drawing.Color foreColor)
         {
-            SolidColorBrush b = new SolidColorBrush(Color.FromArgb(foreColor.A, foreColor.R, foreColor.G, foreColor.B));
-            rtbPresent.Foreground = b;
+            rtbPresent.Foreground = new SolidColorBrush(Color.FromArgb(foreColor.A, foreColor.R, foreColor.G, foreColor.B));
         }
 
         /// <summary>
@@ -164,7 +162,7 @@ namespace WpfRichTextBox
 
             // A size of 0 or less leaves existing sizes unchanged. Size is applied before bold,
             // and bold is applied last.
-            SetFontSizedDoc(size, range);
+            SetFontSizeDoc(size, range);
 
             if (italic)
                 range.ApplyPropertyValue(TextElement.FontStyleProperty, FontStyles.Italic);
@@ -193,7 +191,7 @@ namespace WpfRichTextBox
         /// <summary>
         /// Sets font size for current document, if larger than 0
         /// </summary>
-        public void SetFontSizedDoc(float size, TextRange tr = null)
+        public void SetFontSizeDoc(float size, TextRange tr = null)
         {
             TextRange range = null;
 
