@@ -16,30 +16,30 @@ namespace TextObjectModel
     {
       // If the assignment throws, the finally block disposes the base so the range reference is
       // not leaked.
-      bool undo = false;
+      bool assigned = false;
       try
       {
         _selection = (ITextSelection*)selection;
-        undo = true;
+        assigned = true;
       }
       finally
       {
-        if (!undo)
+        if (!assigned)
           base.Dispose(true);
       }
     }
 
     internal unsafe TextSelection(ITextSelection* selection) : base((ITextRange*)selection)
     {
-      bool undo = false;
+      bool assigned = false;
       try
       {
         _selection = selection;
-        undo = true;
+        assigned = true;
       }
       finally
       {
-        if (!undo)
+        if (!assigned)
           base.Dispose(true);
       }
     }
