@@ -19,7 +19,6 @@ namespace BelraFen {
             const uint SB_TOP = 6;
             const uint SB_BOTTOM = 7;
             const uint SB_ENDSCROLL = 8;
-            const int SB_PAGEBOTTOM = 7;
 
             const Int32 EmGetrect = 178;
             const Int32 EmSetrect = 179;
@@ -90,7 +89,7 @@ namespace BelraFen {
 			public void ScrollToBottom() {
                 SelectionStart = Text.Length;
                 // The caret is moved to the end first so the scroll position and caret agree.
-                SendMessage(Handle, WM_VSCROLL, (IntPtr)SB_PAGEBOTTOM, IntPtr.Zero);
+                SendMessage(Handle, WM_VSCROLL, (IntPtr)SB_BOTTOM, IntPtr.Zero);
             }
 
 		    /// <summary>
@@ -157,8 +156,7 @@ namespace BelraFen {
                 var rc = ClientRectangle;
 
                 //Set new size --> x,y=upper left corner
-                var rc2 = new Rectangle(left, top, rc.Width - left - right, rc.Height - top - bottom);
-                SetFormattingRect(rc2);
+                SetFormattingRect(new Rectangle(left, top, rc.Width - left - right, rc.Height - top - bottom));
             }
 
 			private void SetFormattingRect(Rectangle rect) {
@@ -172,7 +170,7 @@ namespace BelraFen {
             private Rectangle GetFormattingRect() {
                 //Get current formatting rectangle
                 var rc = new Rectangle();
-                SendMessage(Handle, EmGetrect, (IntPtr)0, ref rc);
+                SendMessage(Handle, EmGetrect, IntPtr.Zero, ref rc);
                 return rc;
             }
 
@@ -338,7 +336,7 @@ namespace BelraFen {
                     textDocument.DocumentFont.Bold = bold;
                     textDocument.Selection.Font.Bold = bold;
                 } catch (Exception ex) {
-                    MessageBox.Show(ex.Message.ToString(), GlobalStrings.Exception_Error);
+                    MessageBox.Show(ex.Message, GlobalStrings.Exception_Error);
                 }
             }
 
