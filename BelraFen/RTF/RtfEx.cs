@@ -169,12 +169,12 @@ namespace RTF
                         {
                             if (gen.Contents[i].Kind == RtfElementKind.Text)
                             {
-                                var tmp = gen.Contents[i].ToString();
-                                if (tmp.IndexOf(GeneratorBelraFen) >= 0)
+                                var generatorText = gen.Contents[i].ToString();
+                                if (generatorText.IndexOf(GeneratorBelraFen) >= 0)
                                     type = RTFTYPE.belrafen;
-                                else if (tmp.IndexOf("Riched20") >= 0)
+                                else if (generatorText.IndexOf("Riched20") >= 0)
                                     type = RTFTYPE.richedit;
-                                else if (tmp.IndexOf("LibreOffice") >= 0)
+                                else if (generatorText.IndexOf("LibreOffice") >= 0)
                                     type = RTFTYPE.libreoffice;
                             }
                         }
@@ -263,22 +263,22 @@ namespace RTF
                 }
             }
 
-            int n1, n2, n3;
-            n1 = -1;
-            n2 = -1;
-            n3 = -1;
+            int h1StyleNum, h2StyleNum, h3StyleNum;
+            h1StyleNum = -1;
+            h2StyleNum = -1;
+            h3StyleNum = -1;
 
             if (parStyleCopy.Count >= 1)
             {
-                n1 = parStyleCopy[0].styleNum;
+                h1StyleNum = parStyleCopy[0].styleNum;
             }
             if (parStyleCopy.Count >= 2)
             {
-                n2 = parStyleCopy[1].styleNum;
+                h2StyleNum = parStyleCopy[1].styleNum;
             }
             if (parStyleCopy.Count >= 3)
             {
-                n3 = parStyleCopy[2].styleNum;
+                h3StyleNum = parStyleCopy[2].styleNum;
             }
             int currentIndent = 0;
             for (int i = 0; i < parStyles.Count(); i++)
@@ -286,15 +286,15 @@ namespace RTF
                 if (parStyles[i].styleNum > 0)
                 {
                     // фоллбек на случай, если нет первых трех стилей
-                    if (parStyles[i].styleNum == n1)
+                    if (parStyles[i].styleNum == h1StyleNum)
                     {
                         currentIndent = H1_Indent;
                     }
-                    else if (parStyles[i].styleNum == n2)
+                    else if (parStyles[i].styleNum == h2StyleNum)
                     {
                         currentIndent = H2_Indent;
                     }
-                    else if (parStyles[i].styleNum == n3)
+                    else if (parStyles[i].styleNum == h3StyleNum)
                     {
                         currentIndent = H3_Indent;
                     }
@@ -486,10 +486,10 @@ namespace RTF
                                 k++;
                             }
 
-                            string queue = par.Substring(k);
-                            string l = par.Substring(0, n);
-                            l += queue;
-                            par = l;
+                            string tail = par.Substring(k);
+                            string head = par.Substring(0, n);
+                            head += tail;
+                            par = head;
                         }
                         // Shadow is used in the editor as the on-screen mark for bold, so it is
                         // written back as real bold.
@@ -515,7 +515,7 @@ namespace RTF
             StringBuilder res = t.Replace("Arial Nova Cond", rtb.Font.Name);
             rtb.Dispose();
 
-            StringBuilder bb = new StringBuilder();
+            StringBuilder output = new StringBuilder();
 
             // преобразуем спец. символы из двуйного представления в один символ
             byte[] arr = new byte[1];
@@ -528,15 +528,15 @@ namespace RTF
                     // never last.
                     if (res[i + 1] == '\'')
                     {
-                        string num = new string(new char[] { res[i + 2], res[i + 3] });
+                        string hexDigits = new string(new char[] { res[i + 2], res[i + 3] });
                         bool decoded = true;
                         try
                         {
-                            arr[0] = Convert.ToByte(num, 16);
+                            arr[0] = Convert.ToByte(hexDigits, 16);
                             // раскодируем
                             string sym = System.Text.Encoding.Default.GetString(arr);
 
-                            bb.Append("\\u" + Convert.ToUInt32(sym[0]).ToString() + "?");
+                            output.Append("\\u" + Convert.ToUInt32(sym[0]).ToString() + "?");
 
                             // Skips the quote and the two hex digits; the loop's own increment
                             // then moves past the backslash position.
@@ -580,10 +580,10 @@ namespace RTF
                     }
                 }
 
-                bb.Append(res[i]);
+                output.Append(res[i]);
             }
 
-            File.WriteAllText(fileName, bb.ToString());
+            File.WriteAllText(fileName, output.ToString());
         }
 
         static public void SetInline(MyRichTextBox rtb, IRtfTextFormat chfi)
