@@ -103,7 +103,7 @@ namespace BelraFen
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message.ToString(), GlobalStrings.Exception_Error);
+                MessageBox.Show(ex.Message, GlobalStrings.Exception_Error);
             }
         }
 
@@ -123,7 +123,7 @@ namespace BelraFen
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message.ToString(), GlobalStrings.Exception_Error);
+                MessageBox.Show(ex.Message, GlobalStrings.Exception_Error);
             }
         }
 
@@ -131,18 +131,18 @@ namespace BelraFen
         {
             try
             {
-                FontDialog ff = new FontDialog();
-                ff.Font = newFormatProfil.font;
-                ff.ShowApply = true;
+                FontDialog fontDlg = new FontDialog();
+                fontDlg.Font = newFormatProfil.font;
+                fontDlg.ShowApply = true;
 
-                if (ff.ShowDialog() == DialogResult.OK)
+                if (fontDlg.ShowDialog() == DialogResult.OK)
                 {
-                    this.rtbPreviewFormat.Font = newFormatProfil.font = ff.Font;
+                    this.rtbPreviewFormat.Font = newFormatProfil.font = fontDlg.Font;
                 }
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message.ToString(), GlobalStrings.Exception_Error);
+                MessageBox.Show(ex.Message, GlobalStrings.Exception_Error);
             }
         }
 
