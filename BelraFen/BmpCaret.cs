@@ -44,7 +44,7 @@ namespace BelraFen
         {
             // Height is 1.3 times the point size, truncated: a 12-point font gives 15 pixels.
             // Fonts above 20 points get a 2-pixel bar.
-            int height = (int)((float)fontSize*1.3);
+            int height = (int)(fontSize*1.3);
             int width = 1;
             if (fontSize > 20)
                 width = 2;

@@ -57,7 +57,7 @@ namespace BelraFen
             int PhysicalScreenHeight = GetDeviceCaps(desktop, (int)DeviceCap.DESKTOPVERTRES);
 
             //The ScalingFactor is being calculated
-            double ScreenScalingFactor =Math.Round((double)PhysicalScreenHeight / (double)LogicalScreenHeight, 2);
+            double ScreenScalingFactor =Math.Round((double)PhysicalScreenHeight / LogicalScreenHeight, 2);
 
             //This ScreenScalingFactor returns a value in decimal, multiply
             //by 100 to reutrn the vslue in percentage
@@ -100,7 +100,7 @@ namespace BelraFen
             int PhysicalScreenHeight = GetDeviceCaps(desktop, (int)DeviceCap.DESKTOPVERTRES);
 
             //The ScalingFactor is being calculated
-            double ScreenScalingFactor = Math.Round((double)PhysicalScreenHeight / (double)LogicalScreenHeight,2);
+            double ScreenScalingFactor = Math.Round((double)PhysicalScreenHeight / LogicalScreenHeight,2);
 
             //This ScreenScalingFactor returns a value in decimal, multiply
             //by 100 to reutrn the vslue in percentage
