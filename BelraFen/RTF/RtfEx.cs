@@ -216,8 +216,8 @@ namespace RTF
                         format2.cbSize = Marshal.SizeOf(format2);
                         SendParaFmtMsg(rtb.Handle, EM_GETPARAFORMAT, SCF_SELECTION, ref format2);
 
-                        PARAFORMAT2 format1;
-                        if (!parsInfo.TryGetValue(parStyles[i].styleNum, out format1))
+                        PARAFORMAT2 existingFormat;
+                        if (!parsInfo.TryGetValue(parStyles[i].styleNum, out existingFormat))
                         {
                             parsInfo.Add(parStyles[i].styleNum, format2);
                         }
