@@ -38,7 +38,7 @@ namespace BelraFen
             ResizeWelcomeLabel();
 
             // Disable Scripted Player
-            setSriptedPlayerEnabled(false);
+            setScriptedPlayerEnabled(false);
 
             // Set Welcome and Title text
             InitWelcome();
@@ -126,7 +126,7 @@ namespace BelraFen
             // A newly loaded script plays from its first row.
             currentSubtitleRowIndex = 0;
             lblTitleScriptPlayer.Text = GlobalStrings.ScriptPlayer + " – " + fileName;
-            setSriptedPlayerEnabled(true);
+            setScriptedPlayerEnabled(true);
         }
 
         // Save file
@@ -378,7 +378,7 @@ namespace BelraFen
                 // Width of columns resize
                 SubResize();
 
-                setSriptedPlayerEnabled(true);
+                setScriptedPlayerEnabled(true);
 
                 if (newSubtitles)
                 {
@@ -469,7 +469,7 @@ namespace BelraFen
                         // playback continues from here.
                         if (sender == btnSendNextSubtitle)
                         {
-                            setstarttimeBySubtlitleStartOffset(currentSubtitleRow);
+                            setStartTimeBySubtitleStartOffset(currentSubtitleRow);
                         }
 
                         dgvSubtitles.ClearSelection();
@@ -506,7 +506,7 @@ namespace BelraFen
         /// <summary>
         /// Keeps only the first character of the millisecond value. Example: 742 gives "7".
         /// </summary>
-        private string GetOneDigitMiliseconds(int ms)
+        private string GetOneDigitMilliseconds(int ms)
         {
             var msOneDigit = ms.ToString();
             if (msOneDigit.Length > 1)
@@ -523,7 +523,7 @@ namespace BelraFen
             // Elapsed play time. subtitleStartTime is shifted on resume and on manual sends, so
             // paused spans are already excluded.
             TimeSpan totalTime = DateTime.Now - subtitleStartTime;
-            var msOneDigit = GetOneDigitMiliseconds(totalTime.Milliseconds);
+            var msOneDigit = GetOneDigitMilliseconds(totalTime.Milliseconds);
 
             documentForm.statusBarTimer.Text = string.Format("{0:hh\\:mm\\:ss}.{1}", totalTime, msOneDigit);
 
@@ -934,7 +934,7 @@ namespace BelraFen
             dgvSubtitles.Columns["startOffset"].Visible = true;
             btnPlay.Visible = true;
             btnStop.Visible = true;
-            setstarttimeBySubtlitleStartOffset();
+            setStartTimeBySubtitleStartOffset();
 
             // Setting Play before Play() makes it pause or stop, so switching mode leaves the
             // timers off.
@@ -979,13 +979,13 @@ namespace BelraFen
                 else
                 {
                     // Else last srt end ofsset
-                    TimeSpan lastEndOfsset;
+                    TimeSpan lastEndOffset;
                     // Past the last row, the final tick is scheduled for the last row's end
                     // offset. That tick finds no row and stops the player.
-                    if (TimeSpan.TryParse(dgvSubtitles.Rows[currentSubtitleRowIndex - 1].Cells["EndOffset"].Value.ToString(), out lastEndOfsset))
+                    if (TimeSpan.TryParse(dgvSubtitles.Rows[currentSubtitleRowIndex - 1].Cells["EndOffset"].Value.ToString(), out lastEndOffset))
                     {
                         var timeSpan = this.subtitleStartTime;
-                        int interval = (int)(timeSpan.Add(lastEndOfsset) - DateTime.Now).TotalMilliseconds;
+                        int interval = (int)(timeSpan.Add(lastEndOffset) - DateTime.Now).TotalMilliseconds;
                         subtitleTimer.Interval = Math.Max(interval, 1);
                     }
                 }
@@ -998,7 +998,7 @@ namespace BelraFen
         }
 
         // Enable DataGridView, buttons, panel and other things
-        private void setSriptedPlayerEnabled(bool isEnabled)
+        private void setScriptedPlayerEnabled(bool isEnabled)
         {
             this.dgvSubtitles.Enabled = this.btnSendNextSubtitle.Enabled = isEnabled;
             this.cbxPasteTimed.Enabled = this.cbxDeleteText.Enabled = this.cbxRemoveLinebreaks.Enabled = isEnabled;
@@ -1030,7 +1030,7 @@ namespace BelraFen
                 totalTime = new DateTime(DateTime.Now.Subtract(this.subtitleStartTime).Ticks);
             }
 
-            var msOneDigit = GetOneDigitMiliseconds(totalTime.Millisecond);
+            var msOneDigit = GetOneDigitMilliseconds(totalTime.Millisecond);
 
             // When seconds and minutes are both zero the tenth digit is forced to "0", so a reset
             // clock shows 00:00:00.0.
@@ -1043,12 +1043,12 @@ namespace BelraFen
         }
 
         // Call set time by start offset (for current subtitle)
-        private void setstarttimeBySubtlitleStartOffset()
+        private void setStartTimeBySubtitleStartOffset()
         {
             try
             {
                 DataGridViewRow currentSubtitle = dgvSubtitles.Rows[currentSubtitleRowIndex];
-                setstarttimeBySubtlitleStartOffset(currentSubtitle);
+                setStartTimeBySubtitleStartOffset(currentSubtitle);
             }
             catch
             {
@@ -1056,7 +1056,7 @@ namespace BelraFen
         }
 
         // Set start time by input row
-        private void setstarttimeBySubtlitleStartOffset(DataGridViewRow currentSubtitle)
+        private void setStartTimeBySubtitleStartOffset(DataGridViewRow currentSubtitle)
         {
             // Set start with help of current subtitle
             TimeSpan currentSubtitleTimerSpan;
@@ -1193,7 +1193,7 @@ namespace BelraFen
             // from the stored settings does not enable the player controls.
             if (cbxPasteTimed.Enabled == true)
             {
-                setSriptedPlayerEnabled(true);
+                setScriptedPlayerEnabled(true);
             }
         }
 
