@@ -181,10 +181,10 @@ namespace BelraFen
                     foreach (DataGridViewRow row in rows)
                     {
                         // Subtitle items
-                        object rowStartOffset = row.Cells["StartOffset"].Value;
+                        object offsetValue = row.Cells["StartOffset"].Value;
                         TimeSpan startOffset;
                         // Rows whose start offset is missing or unreadable are not written.
-                        if (rowStartOffset != null && TimeSpan.TryParse(rowStartOffset.ToString(), out startOffset))
+                        if (offsetValue != null && TimeSpan.TryParse(offsetValue.ToString(), out startOffset))
                         {
                             // Create tmp subtitle item
                             var item = new SubtitleItem();
@@ -206,9 +206,9 @@ namespace BelraFen
                             item.StartOffset = startOffset;
 
                             // EndOffset
-                            rowStartOffset = row.Cells["EndOffset"].Value;
+                            offsetValue = row.Cells["EndOffset"].Value;
                             TimeSpan endOffset;
-                            if (rowStartOffset != null && TimeSpan.TryParse(rowStartOffset.ToString(), out endOffset))
+                            if (offsetValue != null && TimeSpan.TryParse(offsetValue.ToString(), out endOffset))
                             {
                                 item.EndOffset = endOffset;
                             }
@@ -435,25 +435,25 @@ namespace BelraFen
                     if (currentSubtitleRow.Cells["text"].Value != null)
                     {
                         // Remove line breaks
-                        string stw = "";
+                        string subtitleText = "";
                         if (cbxRemoveLinebreaks.Checked)
                         {
-                            stw = currentSubtitleRow.Cells["text"].Value.ToString().Replace("\n", " ").Replace("\r", "");
+                            subtitleText = currentSubtitleRow.Cells["text"].Value.ToString().Replace("\n", " ").Replace("\r", "");
                         }
                         else
                         {
-                            stw = currentSubtitleRow.Cells["text"].Value.ToString();
+                            subtitleText = currentSubtitleRow.Cells["text"].Value.ToString();
                         }
 
                         // Insert text
                         insertingSubs = true;
                         if (cbxDeleteText.Checked)
                         {
-                            documentForm.wpfrtb.ReplaceText(stw);
+                            documentForm.wpfrtb.ReplaceText(subtitleText);
                         }
                         else
                         {
-                            documentForm.wpfrtb.AppendTextAsParagraph(stw);
+                            documentForm.wpfrtb.AppendTextAsParagraph(subtitleText);
                         }
                         insertingSubs = false;
 
@@ -1112,21 +1112,19 @@ namespace BelraFen
         {
             try
             {
-                // Scrolls only when the row is outside the visible range. firstIndex holds the
-                // number of displayed rows, and lastIndex holds the first displayed row.
+                // Scrolls only when the row is outside the visible range.
                 if (rowToShow >= 0 && rowToShow < view.RowCount)
                 {
-                    int firstIndex = view.DisplayedRowCount(false);
-                    int lastIndex = view.FirstDisplayedScrollingRowIndex;
+                    int displayedRowCount = view.DisplayedRowCount(false);
+                    int firstDisplayedRow = view.FirstDisplayedScrollingRowIndex;
 
-                    if (rowToShow < lastIndex)
+                    if (rowToShow < firstDisplayedRow)
                         view.FirstDisplayedScrollingRowIndex = rowToShow;
-                    else if (rowToShow >= lastIndex + firstIndex - 1)
+                    else if (rowToShow >= firstDisplayedRow + displayedRowCount - 1)
                     {
                         // Scrolls so the row sits second from the bottom. Example: with 10 rows
                         // shown from row 20, row 29 gives a new first row of 21.
-                        int i = rowToShow - firstIndex + 2;
-                        view.FirstDisplayedScrollingRowIndex = i;
+                        view.FirstDisplayedScrollingRowIndex = rowToShow - displayedRowCount + 2;
                     }
                 }
             }
@@ -1207,14 +1205,14 @@ namespace BelraFen
             SelectRow(false);
         }
 
-        private void SelectRow(Boolean Down)
+        private void SelectRow(Boolean down)
         {
             DataGridViewSelectedRowCollection rows = dgvSubtitles.SelectedRows;
             // Moves the single selection one row up or down, stopping at either end.
             if (rows.Count > 0)
             {
                 int selIndex = rows[0].Index;
-                if (Down)
+                if (down)
                 {
                     if (selIndex < dgvSubtitles.RowCount - 1)
                     {
@@ -1259,16 +1257,16 @@ namespace BelraFen
             dims = g.MeasureString("00:00:000", font);
             // The font's point size is used as padding in pixels. Example: a 10 pt grid font adds
             // 10 px to each measured width.
-            int charCount = (int)dgvSubtitles.Font.SizeInPoints;
-            dgvSubtitles.Columns["startOffset"].Width = dims.ToSize().Width + charCount;
-            dgvSubtitles.Columns["endOffset"].Width = dims.ToSize().Width + charCount;
+            int padding = (int)dgvSubtitles.Font.SizeInPoints;
+            dgvSubtitles.Columns["startOffset"].Width = dims.ToSize().Width + padding;
+            dgvSubtitles.Columns["endOffset"].Width = dims.ToSize().Width + padding;
 
             dims = g.MeasureString("0000", font);
-            dgvSubtitles.Columns["id"].Width = dims.ToSize().Width + charCount;
+            dgvSubtitles.Columns["id"].Width = dims.ToSize().Width + padding;
 
             dims = g.MeasureString(">", font);
             // Column 0 is the sent-marker column, sized for ">".
-            dgvSubtitles.Columns[0].Width = dims.ToSize().Width + charCount;
+            dgvSubtitles.Columns[0].Width = dims.ToSize().Width + padding;
 
             dgvSubtitles.Columns["text"].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
             font.Dispose();
