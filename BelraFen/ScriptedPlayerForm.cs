@@ -425,8 +425,7 @@ namespace BelraFen
                                 // The clear delay is this line's duration, at least 1 ms, counted
                                 // from the send. Example: start 00:00:10 and end 00:00:13.5 give
                                 // 3500 ms.
-                                int interval = Math.Max((int)(thisEndOffset - thisStartOffset).TotalMilliseconds, 1);
-                                deleteTimer.Interval = interval;
+                                deleteTimer.Interval = Math.Max((int)(thisEndOffset - thisStartOffset).TotalMilliseconds, 1);
                                 deleteTimer.Start();
                             }
                         }
@@ -708,8 +707,7 @@ namespace BelraFen
                 fs = FontStyle.Regular;
             }
 
-            Font def = new Font(Program.settings.FontFamily, Program.settings.FontSize, fs);
-            return def;
+            return new Font(Program.settings.FontFamily, Program.settings.FontSize, fs);
         }
 
         public void ColorsFont()
@@ -968,11 +966,10 @@ namespace BelraFen
                     TimeSpan nextSubtitleTimerSpan;
                     if (TimeSpan.TryParse(dgvSubtitles.Rows[currentSubtitleRowIndex].Cells["StartOffset"].Value.ToString(), out nextSubtitleTimerSpan))
                     {
-                        var timeSpan = this.subtitleStartTime;
                         // Waits until the row's start offset is reached on the play clock, at
                         // least 1 ms, since a Windows Forms timer rejects intervals below 1.
                         // Example: a start offset of 00:00:05 with 2 s elapsed gives 3000 ms.
-                        int interval = (int)(timeSpan.Add(nextSubtitleTimerSpan) - DateTime.Now).TotalMilliseconds;
+                        int interval = (int)(this.subtitleStartTime.Add(nextSubtitleTimerSpan) - DateTime.Now).TotalMilliseconds;
                         subtitleTimer.Interval = Math.Max(interval, 1);
                     }
                 }
@@ -984,8 +981,7 @@ namespace BelraFen
                     // offset. That tick finds no row and stops the player.
                     if (TimeSpan.TryParse(dgvSubtitles.Rows[currentSubtitleRowIndex - 1].Cells["EndOffset"].Value.ToString(), out lastEndOffset))
                     {
-                        var timeSpan = this.subtitleStartTime;
-                        int interval = (int)(timeSpan.Add(lastEndOffset) - DateTime.Now).TotalMilliseconds;
+                        int interval = (int)(this.subtitleStartTime.Add(lastEndOffset) - DateTime.Now).TotalMilliseconds;
                         subtitleTimer.Interval = Math.Max(interval, 1);
                     }
                 }
