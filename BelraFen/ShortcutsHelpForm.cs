@@ -48,7 +48,7 @@ namespace BelraFen
             // form 400 wide, gives X=300.
             this.Location = new Point(form.Location.X + (form.Width - this.Width) / 2, form.Location.Y + (form.Height - this.Height) / 2);
 
-            this.addAllShorcuts();
+            this.addAllShortcuts();
             
             // Must run after every menu has been added, because it inspects the finished row
             // order.
@@ -125,7 +125,7 @@ namespace BelraFen
         /// The main menu gets no heading row of its own; its headings come from items tagged
         /// "header". Every other menu gets a heading from the menu's Text.
         /// </summary>
-        private void addAllShorcuts()
+        private void addAllShortcuts()
         {
             // main menu
             this.addShortcutsFromMenu(this.documentForm.MenuStrip1.Items);
