@@ -456,11 +456,11 @@ namespace BelraFen
             heightPage += g.MeasureString(GlobalStrings.ShortcutsHelp_PrintPageTitle + Environment.NewLine + Environment.NewLine, fh0).Height;
 
             this.rtbPrint.SelectionFont = f;
-            string texttxt = "";
+            string tabs = "";
             string spacetext = "\t\t\t\t";
             SizeF spacesize = g.MeasureString(spacetext, f);
-            SizeF wtxt;
-            int numberx = 0;
+            SizeF paddedSize;
+            int sectionNumber = 0;
             string txtname, txtvalue;
             foreach (DataGridViewRow row in this.dtvHelpShortcuts.Rows)
             {
@@ -469,12 +469,12 @@ namespace BelraFen
                 // built.
                 if (row.Tag != null && row.Tag.ToString() == "header")
                 {
-                    ++numberx;
+                    ++sectionNumber;
                     heightPage += heightPagePlus;
                     heightPagePlus = 0;
 
                     this.rtbPrint.SelectionFont = fh1;
-                    this.rtbPrint.AppendText("#newpage" + numberx.ToString() + "#");
+                    this.rtbPrint.AppendText("#newpage" + sectionNumber.ToString() + "#");
                     this.rtbPrint.SelectionFont = fh1;
                     this.rtbPrint.AppendText(Environment.NewLine + row.Cells[0].Value?.ToString() + Environment.NewLine);
                     this.rtbPrint.SelectionFont = fh2;
@@ -489,7 +489,6 @@ namespace BelraFen
                     // Strips the PREFIX_SHORTCUT_TEXT added by addShortcut.
                     txtname = row.Cells[0].Value.ToString().Substring(PREFIX_SHORTCUT_TEXT.Length);
                     txtvalue = row.Cells[1].Value.ToString();
-                    SizeF wtxtFile = g.MeasureString(txtvalue, f);
                     // Pads the key text to at least 6 characters, and anything over 14 to 18. Tabs
                     // are then added until it is at least as wide as four tabs, lining the names
                     // up in a column.
@@ -506,37 +505,37 @@ namespace BelraFen
                         }
                     }
 
-                    texttxt = "";
-                    wtxt = g.MeasureString(txtvalue + texttxt, f);
-                    while (wtxt.Width < spacesize.Width)
+                    tabs = "";
+                    paddedSize = g.MeasureString(txtvalue + tabs, f);
+                    while (paddedSize.Width < spacesize.Width)
                     {
-                        texttxt += "\t";
-                        wtxt = g.MeasureString(txtvalue + texttxt, f);
+                        tabs += "\t";
+                        paddedSize = g.MeasureString(txtvalue + tabs, f);
                     }
 
-                    string temptext = txtvalue + texttxt + txtname;
+                    string line = txtvalue + tabs + txtname;
                     // Wraps a line wider than w at the last space before the widest prefix that
                     // fits. Continuation lines are indented by four tabs plus one.
-                    while (g.MeasureString(temptext, f).Width > w)
+                    while (g.MeasureString(line, f).Width > w)
                     {
-                        int j = temptext.Length;
-                        string temptemptext = temptext.Substring(0, j);
-                        while (g.MeasureString(temptemptext, f).Width > w)
+                        int j = line.Length;
+                        string fitting = line.Substring(0, j);
+                        while (g.MeasureString(fitting, f).Width > w)
                         {
                             j--;
-                            temptemptext = temptext.Substring(0, j);
+                            fitting = line.Substring(0, j);
                         }
 
-                        int indextext = temptext.LastIndexOf(" ", j - 1);
+                        int breakIndex = line.LastIndexOf(" ", j - 1);
                         this.rtbPrint.SelectionFont = f;
-                        this.rtbPrint.AppendText(temptext.Substring(0, indextext) + Environment.NewLine);
-                        heightPagePlus += g.MeasureString(temptext.Substring(0, indextext) + Environment.NewLine, f).Height;
-                        temptext = spacetext + "\t" + temptext.Substring(indextext + 1);
+                        this.rtbPrint.AppendText(line.Substring(0, breakIndex) + Environment.NewLine);
+                        heightPagePlus += g.MeasureString(line.Substring(0, breakIndex) + Environment.NewLine, f).Height;
+                        line = spacetext + "\t" + line.Substring(breakIndex + 1);
                     }
 
                     this.rtbPrint.SelectionFont = f;
-                    this.rtbPrint.AppendText(temptext + Environment.NewLine);
-                    heightPagePlus += g.MeasureString(temptext + Environment.NewLine, f).Height;
+                    this.rtbPrint.AppendText(line + Environment.NewLine);
+                    heightPagePlus += g.MeasureString(line + Environment.NewLine, f).Height;
                 }
 
                 // On overflow, the current section's marker becomes a real break, so that section
@@ -544,13 +543,13 @@ namespace BelraFen
                 // the next heading.
                 if (heightPage + heightPagePlus > h)
                 {
-                    this.rtbPrint.Rtf = this.rtbPrint.Rtf.Replace("#newpage" + numberx.ToString() + "#", "#newpage# ");
+                    this.rtbPrint.Rtf = this.rtbPrint.Rtf.Replace("#newpage" + sectionNumber.ToString() + "#", "#newpage# ");
                     heightPage = 0;
                 }
             }
 
             // Markers never used as breaks are removed.
-            for (int i = 1; i <= numberx; i++)
+            for (int i = 1; i <= sectionNumber; i++)
             {
                 this.rtbPrint.Rtf = this.rtbPrint.Rtf.Replace("#newpage" + i.ToString() + "#", string.Empty);
             }
