@@ -31,9 +31,9 @@ namespace BelraFen.Document
 					this.dgvSubtitles.Rows[i].Cells[0].Value = i.ToString();
 					this.dgvSubtitles.Rows[i].Cells[1].Value = (bs.List[i] as SubtitleItem).StartOffset.ToString();
 					this.dgvSubtitles.Rows[i].Cells[2].Value = (bs.List[i] as SubtitleItem).EndOffset.ToString();
-					string ss = (bs.List[i] as SubtitleItem).Text.Replace("\n", "\r\n");
-					ss = ss.Replace("\r\r\n", "\r\n");
-					this.dgvSubtitles.Rows[i].Cells[3].Value = ss;
+					string subtitleText = (bs.List[i] as SubtitleItem).Text.Replace("\n", "\r\n");
+					subtitleText = subtitleText.Replace("\r\r\n", "\r\n");
+					this.dgvSubtitles.Rows[i].Cells[3].Value = subtitleText;
 				}
 				catch { }
 			}
@@ -144,8 +144,7 @@ namespace BelraFen.Document
 						this.dgvSubtitles.Rows[curIdx].Cells["endOffset"].Value = this.dgvSubtitles.Rows[curIdx - 1].Cells["endOffset"].Value;
 					}
 					ChangeIDs(curIdx);
-					DataGridViewCell cell = this.dgvSubtitles.Rows[curIdx].Cells["Text"];
-					this.dgvSubtitles.CurrentCell = cell;
+					this.dgvSubtitles.CurrentCell = this.dgvSubtitles.Rows[curIdx].Cells["Text"];
 					this.dgvSubtitles.BeginEdit(true);
 				}
 			}
@@ -174,8 +173,7 @@ namespace BelraFen.Document
 				int curColIdx = this.dgvSubtitles.CurrentCell.ColumnIndex;
 				if (curIdx >= 0)
 				{
-					DataGridViewCell cell = this.dgvSubtitles.Rows[curIdx].Cells[curColIdx];
-					this.dgvSubtitles.CurrentCell = cell;
+					this.dgvSubtitles.CurrentCell = this.dgvSubtitles.Rows[curIdx].Cells[curColIdx];
 					this.dgvSubtitles.BeginEdit(true);
 				}
 			}
@@ -283,7 +281,7 @@ namespace BelraFen.Document
 				{
 					// Only checks that the text parses as a date or time such as "00:01:02"; a
 					// failure cancels and keeps focus in the cell.
-					DateTime date = DateTime.Parse(e.FormattedValue.ToString());
+					DateTime.Parse(e.FormattedValue.ToString());
 					// ok, no action needed
 				}
 				catch
