@@ -67,9 +67,8 @@ namespace BelraFen
         {
             // In every theme, fills the whole strip with a left-to-right gradient from the colour
             // table's menu strip colours.
-            var mode = LinearGradientMode.Horizontal;
             using (var brush = new LinearGradientBrush(e.AffectedBounds,
-                    ColorTable.MenuStripGradientBegin, ColorTable.MenuStripGradientEnd, mode))
+                    ColorTable.MenuStripGradientBegin, ColorTable.MenuStripGradientEnd, LinearGradientMode.Horizontal))
             {
                 e.Graphics.FillRectangle(brush, e.AffectedBounds);
             }
