@@ -402,9 +402,8 @@ namespace BelraFen
                     // Timed text send
                     if (cbxDeleteText.Checked && cbxPasteTimed.Checked)
                     {
-                        DataGridViewRow thisSub = dgvSubtitles.Rows[currentSubtitleRowIndex];
                         TimeSpan thisEndOffset;
-                        if (TimeSpan.TryParse(thisSub.Cells["EndOffset"].Value.ToString(), out thisEndOffset))
+                        if (TimeSpan.TryParse(currentSubtitleRow.Cells["EndOffset"].Value.ToString(), out thisEndOffset))
                         {
                             TimeSpan thisStartOffset;
 
@@ -420,7 +419,7 @@ namespace BelraFen
                             // The clear is scheduled only when there is a gap after this line. If
                             // the next line starts at or before this end, the next send replaces
                             // the text instead.
-                            if ((nextStartOffset > thisEndOffset) && TimeSpan.TryParse(thisSub.Cells["StartOffset"].Value.ToString(), out thisStartOffset))
+                            if ((nextStartOffset > thisEndOffset) && TimeSpan.TryParse(currentSubtitleRow.Cells["StartOffset"].Value.ToString(), out thisStartOffset))
                             {
                                 // The clear delay is this line's duration, at least 1 ms, counted
                                 // from the send. Example: start 00:00:10 and end 00:00:13.5 give
