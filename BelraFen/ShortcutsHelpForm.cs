@@ -250,7 +250,7 @@ namespace BelraFen
                                 // items that show real keys get a row from them, and a keyless
                                 // item tagged "header" becomes a heading.
                                 if (item.Text != null &&
-                                   item.Text.ToString() == "tagText" &&
+                                   item.Text == "tagText" &&
                                     item.ShortcutKeyDisplayString != null)
                                 {
                                     this.addShortcut(item.Tag.ToString(), item.ShortcutKeyDisplayString);
@@ -343,7 +343,7 @@ namespace BelraFen
             catch (Exception ex)
             {
                 this.btnPrint.Enabled = true;
-                MessageBox.Show(ex.Message.ToString(), GlobalStrings.Exception_Error);
+                MessageBox.Show(ex.Message, GlobalStrings.Exception_Error);
             }
         }
 
