@@ -37,8 +37,7 @@ namespace BelraFen.Components
         /// </summary>
         protected override bool IsInputKey(Keys keyData) // Return is an input key only for a multiline text box.
         {
-            Keys keyCode = keyData & Keys.KeyCode;
-            switch (keyCode)
+            switch (keyData & Keys.KeyCode)
             {
                 case Keys.Return:
                     return this.Multiline;
