@@ -352,7 +352,7 @@ namespace BelraFen
                         item.Id = int.Parse(subEditForm.dgvSubtitles.Rows[i].Cells[0].Value.ToString());
 
                         // Set as not send
-                        item.Sended = false;
+                        item.Sent = false;
 
                         // Text only if not null
                         if (subEditForm.dgvSubtitles.Rows[i].Cells["Text"].Value != null)

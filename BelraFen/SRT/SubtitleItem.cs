@@ -30,10 +30,10 @@ namespace BelraFen.SRT
         /// <summary>
         /// ci jiz bylo posloano
         /// </summary>
-        public bool Sended { get; set; }
+        public bool Sent { get; set; }
 
         public SubtitleItem() {
-            Sended = false;
+            Sent = false;
         }
         public string getSRTLine(bool windowsLinebreaks)
         {
