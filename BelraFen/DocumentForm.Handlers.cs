@@ -743,7 +743,7 @@ namespace BelraFen
 						mnuCopy.PerformClick();
 						return;
 					case Keys.V:
-						((RichTextBox)sender).Paste(DataFormats.GetFormat("Text"));
+						((RichTextBox)sender).Paste(DataFormats.GetFormat(DataFormats.Text));
 						e.Handled = true;
 						return;
 					case Keys.I:
@@ -759,7 +759,7 @@ namespace BelraFen
 		private void rtbDoc_KeyPress(object sender, KeyPressEventArgs e)
 		{
 			// Any printable key or Esc stops the auto-type test.
-			if (Char.IsLetterOrDigit(e.KeyChar) || Char.IsSymbol(e.KeyChar) || Char.IsWhiteSpace(e.KeyChar) || Char.IsPunctuation(e.KeyChar) || e.KeyChar == (char)27)
+			if (Char.IsLetterOrDigit(e.KeyChar) || Char.IsSymbol(e.KeyChar) || Char.IsWhiteSpace(e.KeyChar) || Char.IsPunctuation(e.KeyChar) || e.KeyChar == (char)Keys.Escape)
 			{
 				if (autoTimer.Enabled == true)
 				{

@@ -502,7 +502,7 @@ namespace BelraFen
         /// Sets both the formatting culture and the UI culture on the current thread. Strings
         /// already shown stay in the old language, which is why the restart notice is given.
         /// </summary>
-        private void setApplicationLanguage(string language = "en-GB", bool needRestart = true)
+        private void setApplicationLanguage(string language = DEFAULT_LANGUAGE, bool needRestart = true)
         {
             System.Globalization.CultureInfo newCulture = new CultureInfo(language);
             System.Threading.Thread.CurrentThread.CurrentCulture = System.Threading.Thread.CurrentThread.CurrentUICulture = newCulture;

@@ -344,7 +344,7 @@ namespace BelraFen
             }//if
 
              //toggle inline formatting if paragraph is not body
-            if (parStyles.headerNum < 3)
+            if (parStyles.headerNum < (int)ERTFHeading.Body)
                 EnableInlineFormating(false);
             else
                 EnableInlineFormating(true);
@@ -696,7 +696,7 @@ namespace BelraFen
             tscParagraphFormat.Tag = "1";                       // do not perform combobox check
             // Index 3 is the body paragraph style. The Tag guard keeps this initial selection from
             // restyling the document.
-            tscParagraphFormat.SelectedIndex = 3;                //body
+            tscParagraphFormat.SelectedIndex = (int)ERTFHeading.Body;                //body
             tscParagraphFormat.Tag = "0";                       // enable combobox check
 
             // The editor is focused from a worker thread after a 100 ms pause, so the request runs
