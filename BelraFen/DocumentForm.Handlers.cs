@@ -106,10 +106,7 @@ namespace BelraFen
 				switch (dialogResult)
 				{
 					case DialogResult.Yes:
-						if (dialogResult == DialogResult.Yes)
-						{
-							scriptedPlayerForm.Save();
-						}
+						scriptedPlayerForm.Save();
 						break;
 					case DialogResult.Cancel:
 						e.Cancel = true;
@@ -119,8 +116,7 @@ namespace BelraFen
 
 			// Settings are saved and sharing stopped only when the user agrees to close (Yes or
 			// No).
-			DialogResult dialogResult2 = dlgUnsavedDocument(GlobalStrings.Dialog_UnsavedDocument_SaveBeforeExiting);
-			switch (dialogResult2)
+			switch (dlgUnsavedDocument(GlobalStrings.Dialog_UnsavedDocument_SaveBeforeExiting))
 			{
 				case DialogResult.Cancel:
 				case DialogResult.Abort:

@@ -82,7 +82,7 @@ namespace BelraFen
                     // A freshly loaded file counts as unmodified even though loading changed the
                     // editor contents.
                     wpfrtb.modified = false;
-                    lastText = lastText = wpfrtb.GetTextInfo(true);
+                    lastText = wpfrtb.GetTextInfo(true);
                     lastText.updateFormat = true;
                     telrafenOnline.updateAvailable = true;
                     currentFile = OpenFileDialog1.FileName;

@@ -145,27 +145,21 @@ namespace BelraFen
         {
             // A new dictionary is built on each call. Its keys are display strings mapped to
             // line-spacing multipliers.
-            Dictionary<string, float> d = new Dictionary<string, float>()
+            return new Dictionary<string, float>()
             {
               { GlobalStrings.Format_LinespacingSingle, 1.0f },
               { GlobalStrings.Format_Linespacing115, 1.15f },
               { GlobalStrings.Format_Linespacing15, 1.5f },
               { GlobalStrings.Format_LinespacingDouble, 2.0f }
             };
-
-            return d;
         }
         #endregion
 
         #region Output Toolbar + Font Toolbar
         private void InlineFormatButton_Click(object sender, EventArgs e)
         {
-            var btn = sender as ToolStripButton;
-            var isChecked = btn.Checked;
             // A sender without a usable tag parses as 0.
-            var senderTagInt = senderTagIntParser(sender, 0);
-
-            switch (senderTagInt)
+            switch (senderTagIntParser(sender, 0))
             {
                 case (int)FormatTags.BOLD:
                     wpfrtb.SetBold(tsbInlineBold.Checked);
@@ -919,7 +913,7 @@ namespace BelraFen
                     Console.WriteLine("***** crt ****");
                     // After a refresh, updateAvailable stays false, so this timer sends nothing
                     // more until the flag is set again.
-                    telrafenOnline.updateAvailable = (refresh) ? false : true;
+                    telrafenOnline.updateAvailable = !refresh;
                     telrafenOnline.textSend = tmpDoc;
                     telrafenOnlineLogForm.Add(Newtonsoft.Json.JsonConvert.SerializeObject(tmpDoc) + Environment.NewLine);
                     telrafenOnline.RunAsync(SRVFNC.sendText);
