@@ -702,7 +702,7 @@ namespace BelraFen
 			{
 				wpfrtb.keyPressed = false;
 				wpfrtb.Clear();
-				rtbDocAutoTestTmp = "";
+				autoTypedText = "";
 				autoTimer.Enabled = true;
 			}
 		}
@@ -866,38 +866,38 @@ namespace BelraFen
 			if (wpfrtb.keyPressed)
 			{
 				mnuTestingAutoType.PerformClick();
-				rtbDocAutoTestTmp = "";
+				autoTypedText = "";
 				return;
 			}
 			// The auto-type test adds 1 or 2 characters per tick; Random.Next(1, 3) excludes 3.
 			// With 10 characters typed and a step of 2, the next chunk is autoText[10..12).
-			int num = rtbDocAutoTestTmp.Length;
-			int num2 = num;
-			num += new Random().Next(1, 3);
+			int chunkEnd = autoTypedText.Length;
+			int chunkStart = chunkEnd;
+			chunkEnd += new Random().Next(1, 3);
 			// Past the end of the sample text the editor is cleared and typing starts over.
-			if (num > autoText.Length)
+			if (chunkEnd > autoText.Length)
 			{
 				wpfrtb.Clear();
-				rtbDocAutoTestTmp = "";
+				autoTypedText = "";
 				return;
 			}
 			if (wpfrtb.GetText().Length > 0)
 			{
 				// If the editor no longer matches what was typed, the user has changed it, so the
 				// test stops.
-				if (!wpfrtb.GetText().StartsWith(rtbDocAutoTestTmp, StringComparison.Ordinal))
+				if (!wpfrtb.GetText().StartsWith(autoTypedText, StringComparison.Ordinal))
 				{
 					mnuTestingAutoType.PerformClick();
 					return;
 				}
 			}
-			string text = autoText.Substring(num2, num - num2);
+			string text = autoText.Substring(chunkStart, chunkEnd - chunkStart);
 			// A chunk that ends in CR takes one more character, so a CR LF pair is never split.
 			if (text.EndsWith("\r", StringComparison.Ordinal))
 			{
-				text = autoText.Substring(num2, num + 1 - num2);
+				text = autoText.Substring(chunkStart, chunkEnd + 1 - chunkStart);
 			}
-			rtbDocAutoTestTmp += text;
+			autoTypedText += text;
 			wpfrtb.AppendTextAsInlines(text);
 		}
 

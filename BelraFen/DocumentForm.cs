@@ -213,7 +213,7 @@ namespace BelraFen
 		public YoutubeCaptions youtubeCaptions = new YoutubeCaptions();
 		#endregion
 
-		private string rtbDocAutoTestTmp = "";
+		private string autoTypedText = "";
 		private string _currentFile;
 		public WpfEditor.WpfRTBEditor wpfrtb;
 		/// <summary>
