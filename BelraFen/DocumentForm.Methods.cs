@@ -763,8 +763,8 @@ namespace BelraFen
         public void showMessageBalloon(Message message)
         {
             // The tray icon is shared, so its handler is removed before it is added again.
-            if (item != null) item.BalloonTipClicked -= NotifyIcon_BalloonTipClicked;
-            showBaloon(
+            if (trayIcon != null) trayIcon.BalloonTipClicked -= NotifyIcon_BalloonTipClicked;
+            showBalloon(
                 string.Format(GlobalStrings.MessageBalloon_Title, message.author), 
                 message.text)
                     .BalloonTipClicked += new EventHandler(NotifyIcon_BalloonTipClicked);
@@ -781,23 +781,23 @@ namespace BelraFen
         /// One tray icon is created lazily and reused for every balloon. Giving it this.components
         /// ties its disposal to the form.
         /// </summary>
-        public System.Windows.Forms.NotifyIcon showBaloon(string title, string text)
+        public System.Windows.Forms.NotifyIcon showBalloon(string title, string text)
         {
-            if (item == null)
+            if (trayIcon == null)
             {
-                item = new System.Windows.Forms.NotifyIcon(this.components);
-                item.Visible = true;
-                item.Icon = this.Icon;
-                item.Click += new System.EventHandler(Item_Click);
-                item.BalloonTipClicked += new System.EventHandler(Item_BalloonTipClicked);
+                trayIcon = new System.Windows.Forms.NotifyIcon(this.components);
+                trayIcon.Visible = true;
+                trayIcon.Icon = this.Icon;
+                trayIcon.Click += new System.EventHandler(TrayIcon_Click);
+                trayIcon.BalloonTipClicked += new System.EventHandler(TrayIcon_BalloonTipClicked);
             }
             // 5000 ms is the requested display time for the balloon.
-            item.ShowBalloonTip(5000, title, text, System.Windows.Forms.ToolTipIcon.Info);
+            trayIcon.ShowBalloonTip(5000, title, text, System.Windows.Forms.ToolTipIcon.Info);
 
-            return item;
+            return trayIcon;
         }
 
-        private void Item_Click(object sender, System.EventArgs e)
+        private void TrayIcon_Click(object sender, System.EventArgs e)
         {
             if (WindowState == System.Windows.Forms.FormWindowState.Minimized)
             {
@@ -806,9 +806,9 @@ namespace BelraFen
             this.Activate();
         }
 
-        private void Item_BalloonTipClicked(object sender, System.EventArgs e)
+        private void TrayIcon_BalloonTipClicked(object sender, System.EventArgs e)
         {
-            Item_Click(sender, e);
+            TrayIcon_Click(sender, e);
         }
 
         #endregion Methods Sharing

@@ -388,7 +388,7 @@ namespace BelraFen
 			}
 		}
 
-		private NotifyIcon item;
+		private NotifyIcon trayIcon;
 		private int blinkCount = 0;
 		#region region SUBTITLES
 		private System.ComponentModel.IContainer components;
