@@ -528,12 +528,12 @@ namespace BelraFen
         {
             try
             {
-                ColorDialogWithTitle ColorDialog1 = new ColorDialogWithTitle();
-                ColorDialog1.Color = Program.settings.VideoFormatTextColor;
-                ColorDialog1.Title = GlobalStrings.Dialog_TextColor_Title;
-                if (ColorDialog1.ShowDialog() == DialogResult.OK)
+                ColorDialogWithTitle colorDialogWithTitle = new ColorDialogWithTitle();
+                colorDialogWithTitle.Color = Program.settings.VideoFormatTextColor;
+                colorDialogWithTitle.Title = GlobalStrings.Dialog_TextColor_Title;
+                if (colorDialogWithTitle.ShowDialog() == DialogResult.OK)
                 {
-                    Program.settings.VideoFormatTextColor = ColorDialog1.Color;
+                    Program.settings.VideoFormatTextColor = colorDialogWithTitle.Color;
                     Program.SetVideoOutput();
                 }
             }
@@ -545,12 +545,12 @@ namespace BelraFen
         {
             try
             {
-                ColorDialogWithTitle ColorDialog1 = new ColorDialogWithTitle();
-                ColorDialog1.Color = Program.settings.VideoFormatBackgroundColor;
-                ColorDialog1.Title = GlobalStrings.Dialog_TextColor_Title;
-                if (ColorDialog1.ShowDialog() == DialogResult.OK)
+                ColorDialogWithTitle colorDialogWithTitle = new ColorDialogWithTitle();
+                colorDialogWithTitle.Color = Program.settings.VideoFormatBackgroundColor;
+                colorDialogWithTitle.Title = GlobalStrings.Dialog_TextColor_Title;
+                if (colorDialogWithTitle.ShowDialog() == DialogResult.OK)
                 {
-                    Program.settings.VideoFormatBackgroundColor = ColorDialog1.Color;
+                    Program.settings.VideoFormatBackgroundColor = colorDialogWithTitle.Color;
                     Program.SetVideoOutput();
                 }
             }
@@ -586,12 +586,12 @@ namespace BelraFen
         {
             try
             {
-                ColorDialogWithTitle ColorDialog1 = new ColorDialogWithTitle();
-                ColorDialog1.Color = Program.settings.VideoFormatBorderColor;
-                ColorDialog1.Title = GlobalStrings.Dialog_TextColor_Title;
-                if (ColorDialog1.ShowDialog() == DialogResult.OK)
+                ColorDialogWithTitle colorDialogWithTitle = new ColorDialogWithTitle();
+                colorDialogWithTitle.Color = Program.settings.VideoFormatBorderColor;
+                colorDialogWithTitle.Title = GlobalStrings.Dialog_TextColor_Title;
+                if (colorDialogWithTitle.ShowDialog() == DialogResult.OK)
                 {
-                    Program.settings.VideoFormatBorderColor = ColorDialog1.Color;
+                    Program.settings.VideoFormatBorderColor = colorDialogWithTitle.Color;
                     Program.SetVideoOutput();
                 }
             }
@@ -603,9 +603,9 @@ namespace BelraFen
         {
             using (BelraFen.VideoSettings form = new VideoSettings())
             {
-                var valid = form.ShowDialog();
+                var dlgResult = form.ShowDialog();
 
-                if (valid == DialogResult.OK)
+                if (dlgResult == DialogResult.OK)
                 {
                     // The old resolution is compared before the settings are overwritten. A new
                     // width or height only takes effect after a restart.
