@@ -794,7 +794,7 @@ namespace BelraFen
 					}
 					else
 					{
-						bool CapsLockOff;
+						bool capsLockOff;
 						wpfrtb.Autocorrect(
 							mnuAutoTwoInitialLetters.Checked, 
 							mnuAutoCapitalizeFirst.Checked, 
@@ -802,8 +802,8 @@ namespace BelraFen
 							mnuAutoAbbreviations.Checked, 
 							tsbInlineSmallCaps.Checked, 
 							shortcutsForm.GetAutocorrectDict(), 
-							out CapsLockOff);
-						if (CapsLockOff)
+							out capsLockOff);
+						if (capsLockOff)
 						{
 							TurnOFFCapsLockKey();
 						}

@@ -378,7 +378,7 @@ namespace BelraFen
             /* Scripted Typing Panel Setting */
             scriptedPlayerSplitContainer.FixedPanel = System.Windows.Forms.FixedPanel.None;
             showScriptedTyping(!Program.settings.ScriptedPlayerCollapsed);
-            setscriptedPlayerSize(Program.settings.ScriptedPlayerSize);
+            setScriptedPlayerSize(Program.settings.ScriptedPlayerSize);
             scriptedPlayerForm.Settings();
 
             /* Toolbars Setting */

@@ -19,7 +19,7 @@ namespace BelraFen
         //=====================================================
         // SetScriptedPlayerSize
         //=====================================================
-        private void setscriptedPlayerSize(int size)
+        private void setScriptedPlayerSize(int size)
         {
             bool error = false;
             try
@@ -710,7 +710,7 @@ namespace BelraFen
 
         private void DocumentForm_ClientSizeChanged(object sender, EventArgs e)
         {
-            setscriptedPlayerSize(Program.settings.ScriptedPlayerSize);
+            setScriptedPlayerSize(Program.settings.ScriptedPlayerSize);
         }
 
         #region Server Dialogs
@@ -907,15 +907,15 @@ namespace BelraFen
                 bool refresh = false;
                 // The next version number is requested. The parser may set refresh, and it returns
                 // null when there is nothing to send.
-                DocChangeInfo tmpDoc = parser.GetDataForTelrafenOnline(telrafenOnline.textSend.version + 1, ref refresh);
-                if (tmpDoc != null)
+                DocChangeInfo docChange = parser.GetDataForTelrafenOnline(telrafenOnline.textSend.version + 1, ref refresh);
+                if (docChange != null)
                 {
                     Console.WriteLine("***** crt ****");
                     // After a refresh, updateAvailable stays false, so this timer sends nothing
                     // more until the flag is set again.
                     telrafenOnline.updateAvailable = !refresh;
-                    telrafenOnline.textSend = tmpDoc;
-                    telrafenOnlineLogForm.Add(Newtonsoft.Json.JsonConvert.SerializeObject(tmpDoc) + Environment.NewLine);
+                    telrafenOnline.textSend = docChange;
+                    telrafenOnlineLogForm.Add(Newtonsoft.Json.JsonConvert.SerializeObject(docChange) + Environment.NewLine);
                     telrafenOnline.RunAsync(SRVFNC.sendText);
                 }                
             }//if connected

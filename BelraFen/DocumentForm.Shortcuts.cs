@@ -26,8 +26,8 @@ namespace BelraFen {
 		public void ShortcutPressed(object sender, ShortcutEventArgs e) {
 			// Any held Alt key cancels shortcut handling. Ctrl+Alt combinations, including AltGr
 			// (reported by Windows as Ctrl plus right Alt), pass through unhandled.
-			bool AltPressed = Keyboard.IsKeyDown(Key.LeftAlt) || Keyboard.IsKeyDown(Key.RightAlt);
-			if (AltPressed) return;
+			bool altPressed = Keyboard.IsKeyDown(Key.LeftAlt) || Keyboard.IsKeyDown(Key.RightAlt);
+			if (altPressed) return;
 
 			// Each match sets handled and returns at once. A combination with no match reaches
 			// break and leaves handled as it was.
