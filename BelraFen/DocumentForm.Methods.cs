@@ -1050,26 +1050,26 @@ namespace BelraFen
         /// </summary>
         private List<ePanels> getVisibleNavigationPanelsDirection()
         {
-            List<ePanels> _navigationPanels = new List<ePanels>();
+            List<ePanels> visiblePanels = new List<ePanels>();
             foreach (var key in navigationPanelsDirection)
             {
                 if (this.navigationPanels[key].Visible)
                 {
-                    _navigationPanels.Add(key);
+                    visiblePanels.Add(key);
                 }
             }
-            return _navigationPanels;
+            return visiblePanels;
         }
 
         private ePanels getFocusedPanel()
         {
-            List<ePanels> _panels = getVisibleNavigationPanelsDirection();
+            List<ePanels> visiblePanels = getVisibleNavigationPanelsDirection();
 
-            for (int i = 0; i < _panels.Count; i++)
+            for (int i = 0; i < visiblePanels.Count; i++)
             {
-                if (isPanelFocused(_panels[i]))
+                if (isPanelFocused(visiblePanels[i]))
                 {
-                    return _panels[i];
+                    return visiblePanels[i];
                 }
             }
             return ePanels.none;
@@ -1081,13 +1081,13 @@ namespace BelraFen
         /// </summary>
         private void nextPanelFocus()
         {
-            List<ePanels> _panels = getVisibleNavigationPanelsDirection();
+            List<ePanels> visiblePanels = getVisibleNavigationPanelsDirection();
 
-            for (int i = 0; i < _panels.Count; i++)
+            for (int i = 0; i < visiblePanels.Count; i++)
             {
-                if (isPanelFocused(_panels[i]))
+                if (isPanelFocused(visiblePanels[i]))
                 {
-                    setPanelFocus(_panels[(i + 1) % _panels.Count]);
+                    setPanelFocus(visiblePanels[(i + 1) % visiblePanels.Count]);
                     return;
                 }
             }
@@ -1100,14 +1100,14 @@ namespace BelraFen
         /// </summary>
         private void previousPanelFocus()
         {
-            List<ePanels> _panels = getVisibleNavigationPanelsDirection();
-            int n = _panels.Count;
+            List<ePanels> visiblePanels = getVisibleNavigationPanelsDirection();
+            int n = visiblePanels.Count;
 
             for (int i = 0; i < n; i++)
             {
-                if (isPanelFocused(_panels[i]))
+                if (isPanelFocused(visiblePanels[i]))
                 {
-                    setPanelFocus(_panels[(i - 1 + n) % n]);
+                    setPanelFocus(visiblePanels[(i - 1 + n) % n]);
                     return;
                 }
             }
