@@ -45,38 +45,38 @@ namespace BelraFen
 				version = File.ReadAllText(Utils.pathTemp + autosaveMainFile);
 			}
 			if (string.IsNullOrWhiteSpace(version)) return;
-			string f_text = autosaveTxtFile_1;
-			string f_stitles = autosaveSubsFile_1;
+			string textFile = autosaveTxtFile_1;
+			string subtitlesFile = autosaveSubsFile_1;
 			// Only the exact string "1" selects the first pair, so a marker with a trailing
 			// newline or spaces falls through to the second pair.
 			if (version != "1")
 			{
-				f_text = autosaveTxtFile_2;
-				f_stitles = autosaveSubsFile_2;
+				textFile = autosaveTxtFile_2;
+				subtitlesFile = autosaveSubsFile_2;
 			}
 			DateTime modifiedText = DateTime.MinValue;
-			DateTime modifiedStitles = DateTime.MinValue;
-			if (File.Exists(Utils.pathTemp + f_text))
+			DateTime modifiedSubtitles = DateTime.MinValue;
+			if (File.Exists(Utils.pathTemp + textFile))
 			{
-				modifiedText = File.GetLastWriteTime(Utils.pathTemp + f_text);
+				modifiedText = File.GetLastWriteTime(Utils.pathTemp + textFile);
 			}
-			if (File.Exists(Utils.pathTemp + f_stitles))
+			if (File.Exists(Utils.pathTemp + subtitlesFile))
 			{
-				modifiedStitles = File.GetLastWriteTime(Utils.pathTemp + f_stitles);
+				modifiedSubtitles = File.GetLastWriteTime(Utils.pathTemp + subtitlesFile);
 			}
 			// DateTime.MinValue serves as "file not found", so each file of the pair is restored
 			// independently and a missing half is simply skipped.
 			if (modifiedText != DateTime.MinValue)
 			{
-				wpfrtb.SetPlainText(File.ReadAllLines(Utils.pathTemp + f_text));
+				wpfrtb.SetPlainText(File.ReadAllLines(Utils.pathTemp + textFile));
 				// The loaded text matches what is on disk, so it is marked unmodified; otherwise
 				// the next autosave tick would rewrite it straight away.
 				wpfrtb.modified = false;
 				lock (_syncLock) lastText = wpfrtb.GetTextInfo(false);
 			}
-			if (modifiedStitles != DateTime.MinValue)
+			if (modifiedSubtitles != DateTime.MinValue)
 			{
-				scriptedPlayerForm.LoadSrt(Utils.pathTemp + f_stitles);
+				scriptedPlayerForm.LoadSrt(Utils.pathTemp + subtitlesFile);
 			}
 		}
 		/// <summary>
@@ -86,12 +86,12 @@ namespace BelraFen
 		/// </summary>
 		private void AutoSaveFiles()
 		{
-			string f_text = autosaveTxtFile_1;
-			string f_stitles = autosaveSubsFile_1;
+			string textFile = autosaveTxtFile_1;
+			string subtitlesFile = autosaveSubsFile_1;
 			if (!firstAutoSaveFile)
 			{
-				f_stitles = autosaveSubsFile_2;
-				f_text = autosaveTxtFile_2;
+				subtitlesFile = autosaveSubsFile_2;
+				textFile = autosaveTxtFile_2;
 			}
 			// The text file is written on every tick, like the subtitles, because the marker is
 			// switched to this pair: a pair skipped while the editor reported no changes would
@@ -100,10 +100,10 @@ namespace BelraFen
 			// under the same lock to avoid writing a half-updated value.
 			lock (_syncLock)
 			{
-				File.WriteAllText(Utils.pathTemp + f_text, lastText.text);
+				File.WriteAllText(Utils.pathTemp + textFile, lastText.text);
 			}
 			// Subtitles are saved on every tick, whether or not the text changed.
-			scriptedPlayerForm.SaveSrt(Utils.pathTemp + f_stitles, true);
+			scriptedPlayerForm.SaveSrt(Utils.pathTemp + subtitlesFile, true);
 			if (firstAutoSaveFile)
 			{
 				File.WriteAllText(Utils.pathTemp + autosaveMainFile, "1");
