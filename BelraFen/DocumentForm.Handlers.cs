@@ -1037,8 +1037,8 @@ namespace BelraFen
 			// off rather than toggled.
 			if (Control.IsKeyLocked(Keys.Capital))
 			{
-				keybd_event(20, 69, 1, UIntPtr.Zero);
-				keybd_event(20, 69, 1 | 2, UIntPtr.Zero);
+				keybd_event((byte)Keys.Capital, 69, 1, UIntPtr.Zero);
+				keybd_event((byte)Keys.Capital, 69, 1 | 2, UIntPtr.Zero);
 			}
 		}
 
