@@ -936,9 +936,9 @@ namespace BelraFen
             int align = wpfrtb.GetAlign();
             // The codes follow HorizontalAlignment, so 1 is right and 2 is center, not the other
             // way round.
-            tbrAlignmentLeft.Checked = mnuAlignmentLeft.Checked = (align == 0);
-            tbrAlignmentCenter.Checked = mnuAlignmentCenter.Checked = (align == 2);
-            tbrAlignmentRight.Checked = mnuAlignmentRight.Checked = (align == 1);
+            tbrAlignmentLeft.Checked = mnuAlignmentLeft.Checked = (align == (int)System.Windows.Forms.HorizontalAlignment.Left);
+            tbrAlignmentCenter.Checked = mnuAlignmentCenter.Checked = (align == (int)System.Windows.Forms.HorizontalAlignment.Center);
+            tbrAlignmentRight.Checked = mnuAlignmentRight.Checked = (align == (int)System.Windows.Forms.HorizontalAlignment.Right);
         }
 
         private void updateUILinespacing()
@@ -964,9 +964,9 @@ namespace BelraFen
 
         private void updateUIOutputAlignment()
         {
-            mnuOutputAlignLeft.Checked = (presentationScreen.align == 0);
-            mnuOutputAlignCenter.Checked = (presentationScreen.align == 2);
-            mnuOutputAlignRight.Checked = (presentationScreen.align == 1);
+            mnuOutputAlignLeft.Checked = (presentationScreen.align == (int)System.Windows.Forms.HorizontalAlignment.Left);
+            mnuOutputAlignCenter.Checked = (presentationScreen.align == (int)System.Windows.Forms.HorizontalAlignment.Center);
+            mnuOutputAlignRight.Checked = (presentationScreen.align == (int)System.Windows.Forms.HorizontalAlignment.Right);
         }
 
         private void updateUIOutputLinespacing()
