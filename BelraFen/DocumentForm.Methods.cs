@@ -310,7 +310,7 @@ namespace BelraFen
                 treeCategories.Add(new ShortcutsCategory(GlobalStrings.Untitled_file));
             }
 
-            shortcutsForm.loadShortucCategories(treeCategories);
+            shortcutsForm.loadShortcutCategories(treeCategories);
             shortcutsForm.ShowShortcuts();
             formatProfilesForm.setFormatProfiles(Program.settings.FormatProfiles);
 

@@ -53,7 +53,7 @@ namespace BelraFen
             return this.dgvShortcuts;
         }
 
-        public void loadShortucCategories(List<ShortcutsCategory> categories)
+        public void loadShortcutCategories(List<ShortcutsCategory> categories)
         {
             shortcutCategories = categories.Select(c => new ShortcutsCategoryNode(c)).ToList();
         }

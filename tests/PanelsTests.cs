@@ -19,7 +19,7 @@ public class PanelsTests
     static ShortcutsForm Abbreviations(params ShortcutsCategory[] categories)
     {
         var form = new ShortcutsForm(null);
-        form.loadShortucCategories(categories.ToList());
+        form.loadShortcutCategories(categories.ToList());
         form.ShowShortcuts();
         return form;
     }
