@@ -195,23 +195,23 @@ namespace BelraFen
         /// </summary>
         private void FindChangesInText(DocumentForm doc)
         {
-            List<string> list = new List<string>();
-            List<int> list2 = new List<int>();
+            List<string> paragraphTexts = new List<string>();
+            List<int> parStarts = new List<int>();
             // Copies under the editor lock so the diff sees one consistent snapshot of the
             // paragraphs and their start offsets.
             lock (DocumentForm._syncLock)
             {
-                list = new List<string>(doc.lastText.paragraphs);
-                list2 = new List<int>(doc.lastText.parStarts);
+                paragraphTexts = new List<string>(doc.lastText.paragraphs);
+                parStarts = new List<int>(doc.lastText.parStarts);
             }
-            FindChangesInText(doc.lastText, list, list2);
+            FindChangesInText(doc.lastText, paragraphTexts, parStarts);
         }
 
         /// <summary>
-        /// The diff itself, on a snapshot of the editor's paragraphs (list) and their start offsets
-        /// (list2); textInfo gives the format runs.
+        /// The diff itself, on a snapshot of the editor's paragraphs (paragraphTexts) and their start
+        /// offsets (parStarts); textInfo gives the format runs.
         /// </summary>
-        internal void FindChangesInText(WpfTextInfo textInfo, List<string> list, List<int> list2)
+        internal void FindChangesInText(WpfTextInfo textInfo, List<string> paragraphTexts, List<int> parStarts)
         {
             string currentFile = "";
             if (changesNew.Last<DocChangeInfo>() != null)
@@ -219,140 +219,138 @@ namespace BelraFen
                 currentFile = changesNew.Last<DocChangeInfo>().title;
             }
             DocChangeInfo docChangeInfo = new DocChangeInfo(this.changesNew.Count + 1, currentFile);
-            int num = 0;
-            string[] array = new string[list.Count];
-            int[] array2 = new int[this.paragraphs.Count];
-            int[] array3 = new int[list.Count];
-            num = 0;
+            int index = 0;
+            string[] newTexts = new string[paragraphTexts.Count];
+            int[] oldHashes = new int[this.paragraphs.Count];
+            int[] newHashes = new int[paragraphTexts.Count];
             // Paragraphs are matched by hash. getPlainTextHash must return the same value as
             // string.GetHashCode for the same text, or every paragraph reads as changed.
-            foreach (DocumentParagraph current in this.paragraphs)
+            foreach (DocumentParagraph paragraph in this.paragraphs)
             {
-                array2[num] = current.getPlainTextHash();
-                num++;
+                oldHashes[index] = paragraph.getPlainTextHash();
+                index++;
             }
-            num = 0;
-            foreach (string current2 in list)
+            index = 0;
+            foreach (string paragraphText in paragraphTexts)
             {
-                array3[num] = current2.GetHashCode();
-                num++;
+                newHashes[index] = paragraphText.GetHashCode();
+                index++;
             }
-            num = 0;
-            foreach (string current3 in list)
+            index = 0;
+            foreach (string paragraphText in paragraphTexts)
             {
-                array[num] = current3;
-                num++;
+                newTexts[index] = paragraphText;
+                index++;
             }
-            Diff.Diff.Item[] array4 = Diff.Diff.DiffInt(array2, array3);
-            Diff.Diff.Item[] array5 = array4;
-            int num2 = 0;
-            int num3;
-            int num4;
-            while (num2 < array5.Length)
+            Diff.Diff.Item[] diffs = Diff.Diff.DiffInt(oldHashes, newHashes);
+            int blockIndex = 0;
+            int editedCount;
+            int firstRemoved;
+            while (blockIndex < diffs.Length)
             {
-                Diff.Diff.Item item = array5[num2];
-                num3 = 0;
+                Diff.Diff.Item item = diffs[blockIndex];
+                editedCount = 0;
                 // In each block, the first min(insertedB, deletedA) paragraphs are treated as
                 // edited in place and diffed by character. The rest are whole removals or inserts.
                 // With 3 deleted and 1 inserted, 1 is edited and 2 are removed.
                 if (item.insertedB <= item.deletedA)
                 {
-                    num3 = item.insertedB;
+                    editedCount = item.insertedB;
                 }
                 else
                 {
-                    num3 = item.deletedA;
+                    editedCount = item.deletedA;
                 }
-                if (num3 > 0)
+                if (editedCount > 0)
                 {
-                    for (int i = 0; i < num3; i++)
+                    for (int i = 0; i < editedCount; i++)
                     {
-                        int[] array6 = DocumentParagraph.DiffCharCodes(this.paragraphs[item.StartB + i].getPlainText(), false);
-                        this.paragraphs[item.StartB + i].setupWithText(array[item.StartB + i]);
-                        int[] array7 = DocumentParagraph.DiffCharCodes(this.paragraphs[item.StartB + i].getPlainText(), false);
-                        Diff.Diff.Item[] array8 = Diff.Diff.DiffInt(array6, array7);
-                        StringChange[] array9 = new StringChange[array8.Length];
-                        int num5 = 0;
+                        int[] oldCodes = DocumentParagraph.DiffCharCodes(this.paragraphs[item.StartB + i].getPlainText(), false);
+                        this.paragraphs[item.StartB + i].setupWithText(newTexts[item.StartB + i]);
+                        int[] newCodes = DocumentParagraph.DiffCharCodes(this.paragraphs[item.StartB + i].getPlainText(), false);
+                        Diff.Diff.Item[] charDiffs = Diff.Diff.DiffInt(oldCodes, newCodes);
+                        StringChange[] stringChanges = new StringChange[charDiffs.Length];
+                        int changeIndex = 0;
                         // Walks the character changes from last to first, so applying the steps in
                         // order leaves the offsets of earlier steps valid.
-                        for (int j = array8.Count<Diff.Diff.Item>() - 1; j >= 0; j--)
+                        for (int j = charDiffs.Length - 1; j >= 0; j--)
                         {
-                            Diff.Diff.Item item2 = array8[j];
-                            array9[num5] = new StringChange();
-                            array9[num5].position = item2.StartA;
-                            num5++;
-                            string text = this.paragraphs[item.StartB + i].getPlainText().Substring(item2.StartB, item2.insertedB);
-                            if (item2.deletedA > 0)
+                            Diff.Diff.Item charDiff = charDiffs[j];
+                            stringChanges[changeIndex] = new StringChange();
+                            stringChanges[changeIndex].position = charDiff.StartA;
+                            changeIndex++;
+                            string insertedText = this.paragraphs[item.StartB + i].getPlainText().Substring(charDiff.StartB, charDiff.insertedB);
+                            if (charDiff.deletedA > 0)
                             {
                                 DocTextUpdate docTextUpdate = new DocTextUpdate();
-                                docTextUpdate.start = list2[item.StartB + i] + item2.StartA;
+                                docTextUpdate.start = parStarts[item.StartB + i] + charDiff.StartA;
                                 docTextUpdate.type = "remove";
                                 // end is inclusive: removing 3 characters at offset 10 gives end
                                 // 12.
-                                docTextUpdate.end = docTextUpdate.start + item2.deletedA - 1;
+                                docTextUpdate.end = docTextUpdate.start + charDiff.deletedA - 1;
                                 docChangeInfo.updates.Add(docTextUpdate);
                             }
-                            if (!string.IsNullOrEmpty(text))
+                            if (!string.IsNullOrEmpty(insertedText))
                             {
                                 DocTextUpdate docTextUpdate2 = new DocTextUpdate();
-                                docTextUpdate2.start = list2[item.StartB + i] + item2.StartA;
-                                docTextUpdate2.text = text;
+                                docTextUpdate2.start = parStarts[item.StartB + i] + charDiff.StartA;
+                                docTextUpdate2.text = insertedText;
                                 docTextUpdate2.type = "insert";
-                                docTextUpdate2.end = docTextUpdate2.start + item2.insertedB - 1;
+                                docTextUpdate2.end = docTextUpdate2.start + charDiff.insertedB - 1;
                                 docChangeInfo.updates.Add(docTextUpdate2);
                             }
                         }
                     }
                     this.lastChangedParagraph = item.StartA;
                 }
-                if (item.deletedA - num3 > 0)
+                if (item.deletedA - editedCount > 0)
                 {
                     // Character offset where the first removed paragraph starts, found by summing
                     // the lengths of every paragraph kept before it.
-                    int num6 = 0;
-                    for (int k = 0; k < item.StartB + num3; k++)
+                    int removeStart = 0;
+                    for (int k = 0; k < item.StartB + editedCount; k++)
                     {
-                        num6 += this.paragraphs[k].Length;
+                        removeStart += this.paragraphs[k].Length;
                     }
-                    num4 = item.StartB + num3;
-                    for (int l = item.StartB + item.deletedA - 1; l >= num4; l--)
+                    firstRemoved = item.StartB + editedCount;
+                    for (int l = item.StartB + item.deletedA - 1; l >= firstRemoved; l--)
                     {
                         DocTextUpdate docTextUpdate3 = new DocTextUpdate();
                         docTextUpdate3.text = "";
                         docTextUpdate3.type = "remove";
-                        docTextUpdate3.start = num6;
+                        docTextUpdate3.start = removeStart;
                         docTextUpdate3.end = docTextUpdate3.start + this.paragraphs[l].Length - 1;
                         docChangeInfo.updates.Add(docTextUpdate3);
                     }
                 }
                 // Must follow the loop above, which reads the lengths of the paragraphs being
                 // removed.
-                this.paragraphs.RemoveRange(item.StartB + num3, item.deletedA - num3);
-                if (item.insertedB - num3 > 0)
+                this.paragraphs.RemoveRange(item.StartB + editedCount, item.deletedA - editedCount);
+                if (item.insertedB - editedCount > 0)
                 {
-                    for (int m = 0; m < item.insertedB - num3; m++)
+                    for (int m = 0; m < item.insertedB - editedCount; m++)
                     {
-                        this.paragraphs.Insert(item.StartB + num3 + m, new DocumentParagraph(array[item.StartB + num3 + m]));
+                        this.paragraphs.Insert(item.StartB + editedCount + m, new DocumentParagraph(newTexts[item.StartB + editedCount + m]));
                         DocTextUpdate docTextUpdate4 = new DocTextUpdate();
-                        docTextUpdate4.text = this.paragraphs[item.StartB + num3 + m].getPlainText();
+                        docTextUpdate4.text = this.paragraphs[item.StartB + editedCount + m].getPlainText();
                         docTextUpdate4.type = "insert";
-                        docTextUpdate4.start = list2[item.StartB + num3 + m];
+                        docTextUpdate4.start = parStarts[item.StartB + editedCount + m];
                         docTextUpdate4.end = docTextUpdate4.start + docTextUpdate4.text.Length - 1;
                         docChangeInfo.updates.Add(docTextUpdate4);
                     }
                 }
-                num2++;
+                blockIndex++;
             }
             if (textInfo.updateFormat && textInfo.docFormats != null)
             {
-                foreach (DocFormatInfo current4 in textInfo.docFormats)
+                foreach (DocFormatInfo formatInfo in textInfo.docFormats)
                 {
                     DocTextUpdate docTextUpdate5 = new DocTextUpdate();
                     docTextUpdate5.text = "";
                     docTextUpdate5.type = "format";
-                    docTextUpdate5.inline_formats = current4.formats;
-                    docTextUpdate5.start = current4.start;
-                    docTextUpdate5.end = current4.end;
+                    docTextUpdate5.inline_formats = formatInfo.formats;
+                    docTextUpdate5.start = formatInfo.start;
+                    docTextUpdate5.end = formatInfo.end;
                     docChangeInfo.updates.Add(docTextUpdate5);
                 }
                 // Cleared so the same format runs are sent only once.
