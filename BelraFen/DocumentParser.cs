@@ -379,12 +379,12 @@ namespace BelraFen
                 value.text = this.lastCheckedDocumentText;
                 return Newtonsoft.Json.JsonConvert.SerializeObject(value);
             }
-            int num = lastChangeId - 1;
+            int index = lastChangeId - 1;
             lock (this.changesNew)
             {
-                if (this.changesNew.Count > 0 && this.changesNew[this.changesNew.Count - 1].version > num)
+                if (this.changesNew.Count > 0 && this.changesNew[this.changesNew.Count - 1].version > index)
                 {
-                    return Newtonsoft.Json.JsonConvert.SerializeObject(this.changesNew[num]);
+                    return Newtonsoft.Json.JsonConvert.SerializeObject(this.changesNew[index]);
                 }
             }
             return "{}";
@@ -397,18 +397,18 @@ namespace BelraFen
         internal DocChangeInfo GetDataForTelrafenOnline(int ID, ref bool IsLast)
         {
             IsLast = false;
-            int num = ID - 1;
+            int index = ID - 1;
             lock (this.changesNew)
             {
                 if (this.changesNew.Count > 0)
                 {
                     if (this.changesNew[this.changesNew.Count - 1].version >= ID)
                     {
-                        if (num >= this.changesNew.Count - 1)
+                        if (index >= this.changesNew.Count - 1)
                         {
                             IsLast = true;
                         }
-                        return this.changesNew[num];
+                        return this.changesNew[index];
                     }
                 }
             }
