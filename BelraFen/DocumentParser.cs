@@ -282,22 +282,22 @@ namespace BelraFen
                             string insertedText = this.paragraphs[item.StartB + i].getPlainText().Substring(charDiff.StartB, charDiff.insertedB);
                             if (charDiff.deletedA > 0)
                             {
-                                DocTextUpdate docTextUpdate = new DocTextUpdate();
-                                docTextUpdate.start = parStarts[item.StartB + i] + charDiff.StartA;
-                                docTextUpdate.type = "remove";
+                                DocTextUpdate removal = new DocTextUpdate();
+                                removal.start = parStarts[item.StartB + i] + charDiff.StartA;
+                                removal.type = "remove";
                                 // end is inclusive: removing 3 characters at offset 10 gives end
                                 // 12.
-                                docTextUpdate.end = docTextUpdate.start + charDiff.deletedA - 1;
-                                docChangeInfo.updates.Add(docTextUpdate);
+                                removal.end = removal.start + charDiff.deletedA - 1;
+                                docChangeInfo.updates.Add(removal);
                             }
                             if (!string.IsNullOrEmpty(insertedText))
                             {
-                                DocTextUpdate docTextUpdate2 = new DocTextUpdate();
-                                docTextUpdate2.start = parStarts[item.StartB + i] + charDiff.StartA;
-                                docTextUpdate2.text = insertedText;
-                                docTextUpdate2.type = "insert";
-                                docTextUpdate2.end = docTextUpdate2.start + charDiff.insertedB - 1;
-                                docChangeInfo.updates.Add(docTextUpdate2);
+                                DocTextUpdate insertion = new DocTextUpdate();
+                                insertion.start = parStarts[item.StartB + i] + charDiff.StartA;
+                                insertion.text = insertedText;
+                                insertion.type = "insert";
+                                insertion.end = insertion.start + charDiff.insertedB - 1;
+                                docChangeInfo.updates.Add(insertion);
                             }
                         }
                     }
@@ -315,12 +315,12 @@ namespace BelraFen
                     firstRemoved = item.StartB + editedCount;
                     for (int l = item.StartB + item.deletedA - 1; l >= firstRemoved; l--)
                     {
-                        DocTextUpdate docTextUpdate3 = new DocTextUpdate();
-                        docTextUpdate3.text = "";
-                        docTextUpdate3.type = "remove";
-                        docTextUpdate3.start = removeStart;
-                        docTextUpdate3.end = docTextUpdate3.start + this.paragraphs[l].Length - 1;
-                        docChangeInfo.updates.Add(docTextUpdate3);
+                        DocTextUpdate paragraphRemoval = new DocTextUpdate();
+                        paragraphRemoval.text = "";
+                        paragraphRemoval.type = "remove";
+                        paragraphRemoval.start = removeStart;
+                        paragraphRemoval.end = paragraphRemoval.start + this.paragraphs[l].Length - 1;
+                        docChangeInfo.updates.Add(paragraphRemoval);
                     }
                 }
                 // Must follow the loop above, which reads the lengths of the paragraphs being
@@ -331,12 +331,12 @@ namespace BelraFen
                     for (int m = 0; m < item.insertedB - editedCount; m++)
                     {
                         this.paragraphs.Insert(item.StartB + editedCount + m, new DocumentParagraph(newTexts[item.StartB + editedCount + m]));
-                        DocTextUpdate docTextUpdate4 = new DocTextUpdate();
-                        docTextUpdate4.text = this.paragraphs[item.StartB + editedCount + m].getPlainText();
-                        docTextUpdate4.type = "insert";
-                        docTextUpdate4.start = parStarts[item.StartB + editedCount + m];
-                        docTextUpdate4.end = docTextUpdate4.start + docTextUpdate4.text.Length - 1;
-                        docChangeInfo.updates.Add(docTextUpdate4);
+                        DocTextUpdate paragraphInsertion = new DocTextUpdate();
+                        paragraphInsertion.text = this.paragraphs[item.StartB + editedCount + m].getPlainText();
+                        paragraphInsertion.type = "insert";
+                        paragraphInsertion.start = parStarts[item.StartB + editedCount + m];
+                        paragraphInsertion.end = paragraphInsertion.start + paragraphInsertion.text.Length - 1;
+                        docChangeInfo.updates.Add(paragraphInsertion);
                     }
                 }
                 blockIndex++;
@@ -345,13 +345,13 @@ namespace BelraFen
             {
                 foreach (DocFormatInfo formatInfo in textInfo.docFormats)
                 {
-                    DocTextUpdate docTextUpdate5 = new DocTextUpdate();
-                    docTextUpdate5.text = "";
-                    docTextUpdate5.type = "format";
-                    docTextUpdate5.inline_formats = formatInfo.formats;
-                    docTextUpdate5.start = formatInfo.start;
-                    docTextUpdate5.end = formatInfo.end;
-                    docChangeInfo.updates.Add(docTextUpdate5);
+                    DocTextUpdate formatUpdate = new DocTextUpdate();
+                    formatUpdate.text = "";
+                    formatUpdate.type = "format";
+                    formatUpdate.inline_formats = formatInfo.formats;
+                    formatUpdate.start = formatInfo.start;
+                    formatUpdate.end = formatInfo.end;
+                    docChangeInfo.updates.Add(formatUpdate);
                 }
                 // Cleared so the same format runs are sent only once.
                 textInfo.updateFormat = false;
