@@ -30,22 +30,22 @@ namespace BelraFen
         /// Emits only the CSS properties that differ from the previous word; a null previous word
         /// emits all of them. Font size is written in points, so 12 gives "font-size: 12pt; ".
         /// </summary>
-        public string cssStyle(DocumentWord differs)
+        public string cssStyle(DocumentWord previous)
         {
             string result = "";
             //Note that values may be missing compared to the previous word
-            if (differs == null || underline != differs.underline)
+            if (previous == null || underline != previous.underline)
                 result += "text-decoration: " + (underline ? "underline" : "none") + "; ";
-            if (differs == null || fontSize != differs.fontSize)
+            if (previous == null || fontSize != previous.fontSize)
                 result += "font-size: " + fontSize + "pt; ";
-            if (differs == null || fontFamily != differs.fontFamily)
+            if (previous == null || fontFamily != previous.fontFamily)
                 result += "font-family: " + fontFamily + "; ";
-            if (differs == null || bold != differs.bold)
+            if (previous == null || bold != previous.bold)
                 result += "font-weight: " + (bold ? "bold" : "normal") + "; ";
-            if (differs == null || italic != differs.italic)
+            if (previous == null || italic != previous.italic)
                 result += "font-style: " + (italic ? "italic" : "normal") + "; ";
             // Subscript wins when both flags are set.
-            if (differs == null || subscript != differs.subscript || superscript != differs.superscript)
+            if (previous == null || subscript != previous.subscript || superscript != previous.superscript)
                 result += "vertical-align: " + (subscript ? "text-bottom" : (superscript ? "text-top" : "normal")) + "; ";
             return result;
         }
