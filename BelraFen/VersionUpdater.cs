@@ -102,8 +102,8 @@ namespace BelraFen
             string fileName = VersionUpdater.setupFileName;
             if (pathTemp != "")
             {
-                DownloadForm dwnChangelogDialog = new DownloadForm(VersionUpdater.newVersionUrl + this.newVersionString + "/" + VersionUpdater.setupFileName, pathTemp, fileName);
-                if (dwnChangelogDialog.ShowDialog() == DialogResult.OK)
+                DownloadForm downloadDialog = new DownloadForm(VersionUpdater.newVersionUrl + this.newVersionString + "/" + VersionUpdater.setupFileName, pathTemp, fileName);
+                if (downloadDialog.ShowDialog() == DialogResult.OK)
                 {
                     Program.settings.LastCheckedDate = DateTime.Today;
                     Program.settings.LastCheckedVersion = this.newVersionString;
