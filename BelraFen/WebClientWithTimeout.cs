@@ -14,10 +14,10 @@ namespace BelraFen
 
         protected override WebRequest GetWebRequest(Uri uri)
         {
-            WebRequest lWebRequest = base.GetWebRequest(uri);
+            WebRequest request = base.GetWebRequest(uri);
             // Applies only to synchronous requests. Async calls rely on RunWithTimeout.
-            lWebRequest.Timeout = Timeout;
-            return lWebRequest;
+            request.Timeout = Timeout;
+            return request;
         }
 
         #region TAP callers
@@ -42,8 +42,8 @@ namespace BelraFen
         /// </summary>
         private async Task<T> RunWithTimeout<T>(Task<T> task)
         {
-            var RetTask = await Task.WhenAny(task, Task.Delay(Timeout));
-            if (task != RetTask)
+            var finished = await Task.WhenAny(task, Task.Delay(Timeout));
+            if (task != finished)
             {
                 //operation did not finish in the specified Timeout; user code can now handle that
                 //appropriately (for example show an error msg to the user).
