@@ -29,7 +29,7 @@ namespace BelraFen {
                     // Set before the listener thread starts, because HTTPListen exits its loop at
                     // once while this is false.
                     isRunning = true;
-                    InitializeHTTPListner();
+                    InitializeHTTPListener();
                     Process.Start("https://localhost:" + _sslPort.ToString());
                 } catch (Exception ex) {
                     SimpleLogger.LogMessage(ex.ToString());
@@ -38,7 +38,7 @@ namespace BelraFen {
             return isRunning;
         }
 
-        public void InitializeHTTPListner() {
+        public void InitializeHTTPListener() {
             _serverThread = new Thread(new ThreadStart(HTTPListen));
             _serverThread.Start();
         }
