@@ -57,11 +57,11 @@ namespace BelraFen
             {
                 if ( e.Error.GetType().Name == "WebException" )
                 {
-                    HttpWebResponse r = (HttpWebResponse)( (System.Net.WebException)e.Error ).Response;
+                    HttpWebResponse response = (HttpWebResponse)( (System.Net.WebException)e.Error ).Response;
                     bool exit = false;
 
                     // No response at all is treated as a timeout and falls into the retry branch.
-                    switch ( r?.StatusCode ?? HttpStatusCode.RequestTimeout )
+                    switch ( response?.StatusCode ?? HttpStatusCode.RequestTimeout )
                     {
                         case HttpStatusCode.BadRequest:
                             exit = true;
@@ -87,7 +87,7 @@ namespace BelraFen
 
                     if ( exit )
                     {
-                        OnZoomError( new ZoomErrorArgs( r ) );
+                        OnZoomError( new ZoomErrorArgs( response ) );
                     }
 
                     // Rewinds on every web error, including 400 and 401, so the chunk is not lost.
