@@ -177,16 +177,16 @@ namespace BelraFen
         /// </summary>
         private string getDocumentName(DocumentForm doc)
         {
-            string text = Path.GetFileName(doc.currentFile);
-            if (text.EndsWith(".rtf") || text.EndsWith(".txt"))
+            string fileName = Path.GetFileName(doc.currentFile);
+            if (fileName.EndsWith(".rtf") || fileName.EndsWith(".txt"))
             {
-                text = text.Substring(0, text.Length - 4);
+                fileName = fileName.Substring(0, fileName.Length - 4);
             }
-            else if (text.EndsWith(".docx"))
+            else if (fileName.EndsWith(".docx"))
             {
-                text = text.Substring(0, text.Length - 5);
+                fileName = fileName.Substring(0, fileName.Length - 5);
             }
-            return (text.Length > 0) ? text : "Text reporting";
+            return (fileName.Length > 0) ? fileName : "Text reporting";
         }
 
         /// <summary>
