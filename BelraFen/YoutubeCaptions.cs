@@ -164,8 +164,7 @@ namespace BelraFen
             catch (System.Net.WebException ex)
             {
                 requestInProgress = false;
-                HttpWebResponse httpWebResponse = ((HttpWebResponse)ex.Response);
-                System.Console.WriteLine("Err " + httpWebResponse?.StatusDescription);
+                System.Console.WriteLine("Err " + ((HttpWebResponse)ex.Response)?.StatusDescription);
             }
             catch (System.Exception)
             {
