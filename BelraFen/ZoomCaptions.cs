@@ -55,7 +55,7 @@ namespace BelraFen
         {
             if ( e.Error != null )
             {
-                if ( e.Error.GetType().Name == "WebException" )
+                if ( e.Error.GetType().Name == nameof(WebException) )
                 {
                     HttpWebResponse response = (HttpWebResponse)( (System.Net.WebException)e.Error ).Response;
                     bool exit = false;
